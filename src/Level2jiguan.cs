@@ -1,0 +1,35 @@
+using UnityEngine;
+
+public class Level2jiguan : MonoBehaviour {
+
+	Transform player;
+
+	bool tempBool1;
+
+	void OnEnable()
+	{
+		PlayerExit.OnPlayerGoToNextLeaf += OnPlayerGoToNextLeaf;
+	}
+
+	void OnDisable()
+	{
+		PlayerExit.OnPlayerGoToNextLeaf -= OnPlayerGoToNextLeaf;
+	}
+
+	// Use this for initialization
+	void Start () {
+
+		player = LevelController.instance.PlayerTr;
+	}
+
+	void OnPlayerGoToNextLeaf(Transform nextLeaf, Transform preLeaf)
+	{
+		if (nextLeaf.name == "jiguan1" && !tempBool1)
+		{
+			tempBool1 = true;
+			HintInLevelController.instance.ShowHintInLevel2();
+		
+		}
+
+	}
+}

@@ -1,0 +1,104 @@
+using UnityEngine;
+
+public class LifeController : MonoBehaviour
+{
+    private float restTimer;
+    private bool isRest = true;
+    public static int CapOfLife = 5;
+    public static int timer = 1200;
+
+    /// <summary>
+    /// Asking for more lives than are left changes nothing and only logs an error.
+    /// </summary>
+    public static void SpendLife( int count)
+    {
+        if (GameTemp.instance.Life >= count)
+        {
+            GameTemp.instance.Life -= count;
+            // Only the step down to exactly 4 starts the refill clock; taking two lives from full
+            // at once skips it.
+            if(GameTemp.instance.Life == 4)
+            {
+                Debug.Log("消耗一颗爱心！");
+                GameTemp.instance.LastAddLifeTime = GameTools.GetNowTimeStamp() + timer;
+            }
+        }
+        else
+        {
+            Debug.LogError("爱心不足！");
+        }
+    }
+
+    public static void AddLife(int count)
+    {
+        GameTemp.instance.Life += count;
+    } 
+
+    public void RestoreLifes()
+    {
+        GameTemp.instance.Life = CapOfLife;
+    }
+
+    public void AddRestLife(int count)
+    {
+        GameTemp.instance.Life += count;
+        if(GameTemp.instance.Life > CapOfLife)
+        {
+            GameTemp.instance.Life = CapOfLife;
+        }
+    }
+
+    public int GetLife()
+    {
+        return GameTemp.instance.Life;
+    }
+
+    public string GetLifesTimer()
+    {
+        if(GameTemp.instance.Life >= 5)
+        {
+            return "<b>"+"满"+"</b>";
+        }
+        return GameTools.ConvertSecondsToMinute((int)restTimer);
+    }
+
+    private void Update()
+    {
+        if(Input.GetKeyDown(KeyCode.Space))
+        {
+            SpendLife(1);
+        }
+
+        if(GameTemp.instance.Life >= 5)
+        {
+            return;
+        }
+
+        // LastAddLifeTime holds the timestamp of the next refill, so a positive span means that
+        // moment has already passed.
+        int span = (int)(GameTools.GetNowTimeStamp() - GameTemp.instance.LastAddLifeTime);
+
+        if (span > 0)
+        {
+            // Adds one life plus one for every full period past the deadline. For example, 1300
+            // seconds late with a 1200-second period gives 1300/1200+1 = 2 lives, capped at 5.
+            AddRestLife((int)span / timer + 1);
+            restTimer = timer - ((int)span % timer);
+            if(GameTemp.instance.Life < 5)
+            {
+                GameTools.MyDebug(this, "add life");
+                GameTemp.instance.LastAddLifeTime = GameTools.GetNowTimeStamp() + timer;
+            }
+        }
+        else 
+        {
+            // The displayed countdown is clamped to five periods (6000 seconds) so that a skewed
+            // clock cannot show a huge wait.
+            if(System.Math.Abs(span) > timer * 5)
+            {
+                span = timer * 5;
+            }
+            restTimer = System.Math.Abs(span);
+        }
+    }
+}
