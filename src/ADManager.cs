@@ -56,6 +56,8 @@ public class ADManager : MonoBehaviour
             OnViedoPlaySuccess();
             return;
         }
+        // 激励视频交给SDK：类型1（全屏广告为2），成功后才回调
+        JalreRiaSdk.instance.GetControllerById(3).ToController<JalreRiaSdkADController>().ShowAD(1, OnViedoPlaySuccess, OnWatchViedoFailed);
     }
 
 	public void ShowFullScreen(AdType adType,System.Action OnWatchViedoSucceed,System.Action OnWatchViedoFailed = null)

@@ -93,6 +93,14 @@ public class BasePanel : MonoBehaviour {
             onCompleted();
     }
 
+    /// <summary>
+    /// UIManager calls this once, after the panel is created and before its first OnEnter.
+    /// </summary>
+    public virtual void OnStart()
+    {
+
+    }
+
     public virtual void OnPause()
     {
 

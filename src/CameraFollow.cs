@@ -57,7 +57,7 @@ public class CameraFollow : MonoBehaviour
                     isComplete = true;
                     // The HideLevel1 scene starts a dialogue instead of enabling movement.
                     if (UnityEngine.SceneManagement.SceneManager.GetActiveScene().name == "HideLevel1")
-                        GameObject.Find("Canvas/Talk").SendMessage("StartTalk");
+                        GameObject.Find("Canvas/Talk").SendMessage("SetText");
                     else
                         LevelController.instance.CanMove = true;
 

@@ -153,7 +153,7 @@ public class GameController : MonoBehaviour
     }
     public void GetCurrentDateStr()
     {
-        string url = "http://203.0.113.10:8083/WebService1.asmx/GetDateTime";
+        string url = "http://" + GameTools.timeServerHost + "/WebService1.asmx/GetDateTime";
         //http请求获取当前时间字符串
         StartCoroutine(GameTools.HttpGet(url, (WWW www) => {
             Debug.Log(www.text.ToString());

@@ -52,6 +52,10 @@ public class GameGoodsController : MonoBehaviour
         {
             GameTemp.instance.Coin += count;
         }
+        else if (id == 10002)
+        {
+            LifeController.AddLife(count);
+        }
         else if (id >= 10003 && id <= 10008)
         {
             // Skin ids 10003 to 10008 map to skin slots 0 to 5; for example 10006 unlocks slot 3.

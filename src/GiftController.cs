@@ -1,4 +1,5 @@
 using UnityEngine;
+using Soko;
 using System.Collections.Generic;
 using System;
 /// <summary>

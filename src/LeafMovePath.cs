@@ -43,7 +43,7 @@ public class LeafMovePath : MonoBehaviour
                 // set.
                 if (!LevelController.instance.isLive)
                     return;
-                LevelController.instance.PlayerDead();
+                LevelController.instance.PlayerDead(0);
                    
             }
             isHavePlayer = false;

@@ -55,7 +55,7 @@ public class LeafSink : MonoBehaviour
         // The player dies only if still a child of this leaf and not in the air.
         if (transform.Find("Player")&&!LevelController.instance.isAir)
         {
-            LevelController.instance.PlayerDead(previousPlayerScale : previousPlayerScale);
+            LevelController.instance.PlayerDead(0, previousPlayerScale);
         }
         LeanTween.alpha(gameObject, 0, 1);
         yield return new WaitForSeconds(1);

@@ -386,7 +386,7 @@ public class SelectLevelPanel : BasePanel
     {
         // On a request error, or a response that does not parse, this calls itself again, so it
         // keeps retrying until a date parses.
-        string url = "http://203.0.113.10:8083/WebService1.asmx/GetDateTime";
+        string url = "http://" + GameTools.timeServerHost + "/WebService1.asmx/GetDateTime";
         StartCoroutine(GameTools.HttpGet(url, (www) =>
         {
             Debug.Log(www.text);

@@ -1,0 +1,109 @@
+// The host's part of the start: what Unity would do from the scenes that are not written.
+// It sets the build list, starts the date service, and on each scene load creates that scene's
+// root objects with the game's own components. Everything else is the game's code.
+using System;
+using ObtaLor;
+using Soko;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+public static class GameHost
+{
+    public const float FrameTime = 1f / 30f;
+    /// <summary>When set, frames keep to the wall clock, as on a device (the typed run).</summary>
+    public static bool RealTime;
+
+    /// <summary>Starts the game at the splash scene, as Unity does on launch.</summary>
+    public static void Start()
+    {
+        Engine.Reset();
+        SceneManager.SetBuildList("Splash", "Menu", "AllLevel", "Level1", "StoryIntroduction");
+        DateService.Start(GameTools.timeServerHost);
+        SceneManager.sceneLoaded -= OnSceneLoaded;
+        SceneManager.sceneLoaded += OnSceneLoaded;
+        SceneManager.LoadScene(0);
+        Engine.RunFrame(FrameTime);
+    }
+
+    /// <summary>Runs frames of simulated time.</summary>
+    public static void Wait(float seconds)
+    {
+        var clock = System.Diagnostics.Stopwatch.StartNew();
+        for (int i = 0; i < Math.Max(1, (int)Math.Round(seconds / FrameTime)); i++)
+        {
+            Engine.RunFrame(FrameTime);
+            int ahead = (int)((i + 1) * FrameTime * 1000 - clock.ElapsedMilliseconds);
+            if (RealTime && ahead > 0) System.Threading.Thread.Sleep(ahead);
+        }
+    }
+
+    static void OnSceneLoaded(Scene scene, LoadSceneMode mode)
+    {
+        switch (scene.name)
+        {
+            case "Splash":
+                if (GameController.instance == null)
+                {
+                    Make("GameController", typeof(GameController), typeof(GameEasySave), typeof(GameTemp), typeof(UserManager),
+                        typeof(TalkingDataManager), typeof(ADManager), typeof(AdCSJManager), typeof(AudioSource), typeof(UIManager),
+                        typeof(PayManager), typeof(WatchViedoLimit), typeof(LevelUnLockDataController));
+                    Make("JalreRiaSdk", typeof(JalreRiaSdk));
+                    Make("ES2Init", typeof(ES2Init));
+                }
+                Make("AudioControler", typeof(AudioControler), typeof(AudioSource));
+                Make("SplashImage", typeof(SplashImage));
+                break;
+            case "Menu":
+                UIScene();
+                Make("Main Camera", typeof(Camera), typeof(cn.sharesdk.unity3d.ShareSDK)).tag = "MainCamera";
+                break;
+            case "AllLevel":
+                UIScene();
+                Make("AllLevel", typeof(AllLevel));
+                Make("Canvas/LifePanel", typeof(LifeController), typeof(LifePanel));
+                break;
+            case "Level1":
+                UIScene();
+                Make("2DGame");
+                Make("Player", typeof(Rigidbody2D), typeof(CircleCollider2D), typeof(SpriteRenderer), typeof(PlayerMove)).tag = "Player";
+                Make("LevelController/PlayerExit", typeof(CircleCollider2D), typeof(PlayerExit)).tag = "PlayerExit";
+                Make("LevelController", typeof(LevelController), typeof(LevelMaker));
+                Make("Controllers", typeof(PlayerController), typeof(HintInLevelController), typeof(IntroductionController));
+                Make("ResultController", typeof(ResultController));
+                Make("CameraArray/Main Camera", typeof(Camera), typeof(CameraFollow2)).tag = "MainCamera";
+                Make("AllHintLevel", typeof(AllHintLevel));
+                Make("Canvas/Talk", typeof(Talk));
+                Make("Canvas/LevelStory", typeof(LevelStory));
+                Make("Canvas/Ready", typeof(Ready));
+                Make("Canvas/PausePanel", typeof(PausePanel));
+                Make("Canvas/SkinBtnControl", typeof(SkinBtnControl));
+                Make("Canvas/UserFace", typeof(UserFace));
+                Make("Canvas/AddScore", typeof(AddScore));
+                break;
+            case "StoryIntroduction":
+                UIScene();
+                Make("Main Camera", typeof(Camera), typeof(StoryCamera)).tag = "MainCamera";
+                Make("SkillCanvas", typeof(StoryBubble));
+                Make("Story", typeof(Story));
+                break;
+        }
+    }
+
+    // Every UI scene has a Canvas with its music and an AudioControler.
+    static void UIScene()
+    {
+        Make("Canvas", typeof(AudioSource));
+        Make("AudioControler", typeof(AudioControler), typeof(AudioSource));
+    }
+
+    /// <summary>Creates the object at PATH (parents made as needed) and adds the components in order.</summary>
+    static GameObject Make(string path, params Type[] components)
+    {
+        GameObject go = GameObject.Find(path);
+        foreach (Type t in components)
+        {
+            go.AddComponent(t);
+        }
+        return go;
+    }
+}

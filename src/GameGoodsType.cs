@@ -1,0 +1,9 @@
+/// <summary>
+/// 物品类型, parsed from GameGoodsConfig gameGoodsTypeStr.
+/// </summary>
+public enum GameGoodsType
+{
+    Countable,
+    Uncountable,
+    Coin
+}

@@ -1,0 +1,23 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// TalkingData 埋点
+/// </summary>
+public class TalkingDataManager : MonoBehaviour
+{
+    public static TalkingDataManager instance;
+
+    void Awake()
+    {
+        instance = this;
+    }
+
+    /// <summary>
+    /// 设置玩家等级。Sent as a custom event: the account API is not part of the stand-in.
+    /// </summary>
+    public void SetTDGALevel(int level)
+    {
+        TalkingDataGA.OnEvent("SetLevel", new Dictionary<string, object>() { { "level", level } });
+    }
+}
