@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using UnityEngine.SceneManagement;
 using Soko;
 
 public enum LoginType
@@ -33,28 +32,6 @@ public class UserManager : MonoBehaviour
 
     const string localIdKey = "LocalUserId";
     private LoginType loginType = LoginType.local;
-
-    void OnEnable()
-    {
-        SceneManager.sceneLoaded += OnSceneLoaded;
-    }
-
-    void OnDisable()
-    {
-        SceneManager.sceneLoaded -= OnSceneLoaded;
-    }
-
-    /// <summary>
-    /// Clear data (GameEasySave.IEDeleteDbUSer) deletes every PlayerPrefs key and loads Menu. With
-    /// the id gone the Menu logs in again, so the old record in memory is replaced by a fresh one.
-    /// </summary>
-    void OnSceneLoaded(Scene scene, LoadSceneMode mode)
-    {
-        if (scene.name == "Menu" && !PlayerPrefs.HasKey(localIdKey))
-        {
-            MenuPanel.isRequestedLogin = false;
-        }
-    }
 
     public void LocalLogin()
     {

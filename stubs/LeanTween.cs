@@ -153,12 +153,12 @@ public class LeanTween : MonoBehaviour
 
     public static void pause(GameObject gameObject)
     {
-        foreach (LTDescr d in tweens) if (d.gameObject == gameObject) d.paused = true;
+        foreach (LTDescr d in tweens) if (ReferenceEquals(d.gameObject, gameObject)) d.paused = true;
     }
 
     public static bool isTweening(GameObject gameObject = null)
     {
-        foreach (LTDescr d in tweens) if (gameObject == null || d.gameObject == gameObject) return true;
+        foreach (LTDescr d in tweens) if (d.gameObject != null && (ReferenceEquals(gameObject, null) || ReferenceEquals(d.gameObject, gameObject))) return true;
         return false;
     }
 }

@@ -102,6 +102,8 @@ namespace Soko
 			PlayerPrefs.DeleteAll();
 			// Level is reset before Menu loads so the new scene starts at level 0.
 			GameTemp.instance.CurrentPlayingLevel = 0;
+			// The Menu logs in again, so the record in memory is replaced by a fresh one.
+			MenuPanel.isRequestedLogin = false;
 			SceneManager.LoadScene("Menu");
 		}
 
