@@ -72,6 +72,7 @@ public static class GameHost
                 Make("ResultController", typeof(ResultController));
                 Make("CameraArray/Main Camera", typeof(Camera), typeof(CameraFollow2)).tag = "MainCamera";
                 Make("AllHintLevel", typeof(AllHintLevel));
+                Make("AllFish", typeof(AllFish));
                 Make("Canvas/Talk", typeof(Talk));
                 Make("Canvas/LevelStory", typeof(LevelStory));
                 Make("Canvas/Ready", typeof(Ready));

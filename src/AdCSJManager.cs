@@ -7,13 +7,6 @@ using ObtaLor;
 /// </summary>
 public class AdCSJManager : MonoBehaviour
 {
-    public static AdCSJManager instance;
-
-    void Awake()
-    {
-        instance = this;
-    }
-
     /// <summary>
     /// 激励视频：type 2 复活，3 三倍奖励。The SDK ad type is 1 (rewarded video).
     /// </summary>

@@ -3,13 +3,12 @@ using UnityEngine;
 /// <summary>
 /// 隐藏关里的鱼。Its children are the fish (FishMoveSingle), hidden until the player reaches the
 /// hidden finish (HideFinish): then they swim and the player carries one fish (FishInPlayer) to
-/// the pass, where Pass sets isFinish and the fish is let go.
+/// the pass, where Pass sets isFinish.
 /// </summary>
 public class AllFish : MonoBehaviour
 {
     public static AllFish instance;
     public bool isFinish;
-    bool isReleased;
 
     void Awake()
     {
@@ -27,15 +26,5 @@ public class AllFish : MonoBehaviour
             transform.GetChild(i).gameObject.SetActive(true);
         }
         LevelController.instance.PlayerTr.gameObject.AddComponent<FishInPlayer>();
-    }
-
-    void Update()
-    {
-        // Pass sets isFinish on every physics step, so the fish is let go only once.
-        if (isFinish && !isReleased)
-        {
-            isReleased = true;
-            Destroy(LevelController.instance.PlayerTr.GetComponent<FishInPlayer>());
-        }
     }
 }

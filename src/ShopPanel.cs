@@ -34,15 +34,6 @@ public class ShopPanel : BasePanel
         }
     }
 
-    private WindowsType _thisWindowsType;
-    public override WindowsType thisWindowsType
-    {
-        get
-        {
-            return _thisWindowsType;
-        }
-    }
-
     private Text coinText;
     private bool isInit = false;
 
@@ -126,7 +117,6 @@ public class ShopPanel : BasePanel
     {
         base.OnEnter();
         ThisUIPanelType = UIPanelType.ShopPanel;
-        _thisWindowsType = WindowsType.ParentPause;
         transform.SetAsLastSibling();
 
         if (!isInit)
@@ -149,11 +139,6 @@ public class ShopPanel : BasePanel
     {
         base.OnResume();
         RefershText();
-    }
-
-    public override void OnExit(Action onCompleted = null)
-    {
-        base.OnExit(onCompleted);
     }
 
     public override void HidePanel()

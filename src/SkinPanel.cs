@@ -92,11 +92,6 @@ public class SkinPanel : BasePanel
         Refersh();
     }
 
-    public override void OnExit(Action onCompleted = null)
-    {
-        base.OnExit(onCompleted);
-    }
-
     public override void HidePanel()
     {
         UIManager.Instance.HidePanel(ThisUIPanelType, null);

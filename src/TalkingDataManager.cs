@@ -6,13 +6,6 @@ using UnityEngine;
 /// </summary>
 public class TalkingDataManager : MonoBehaviour
 {
-    public static TalkingDataManager instance;
-
-    void Awake()
-    {
-        instance = this;
-    }
-
     /// <summary>
     /// 设置玩家等级。Sent as a custom event: the account API is not part of the stand-in.
     /// </summary>
