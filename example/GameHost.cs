@@ -39,6 +39,7 @@ public static class GameHost
 
     static void OnSceneLoaded(Scene scene, LoadSceneMode mode)
     {
+        Debug.Log("Scene " + scene.buildIndex + " " + scene.name);
         switch (scene.name)
         {
             case "Splash":
@@ -50,7 +51,7 @@ public static class GameHost
                     Make("JalreRiaSdk", typeof(JalreRiaSdk));
                     Make("ES2Init", typeof(ES2Init));
                 }
-                Make("AudioControler", typeof(AudioControler), typeof(AudioSource));
+                Audio();
                 Make("SplashImage", typeof(SplashImage));
                 break;
             case "Menu":
@@ -94,7 +95,18 @@ public static class GameHost
     static void UIScene()
     {
         Make("Canvas", typeof(AudioSource));
-        Make("AudioControler", typeof(AudioControler), typeof(AudioSource));
+        Audio();
+    }
+
+    // The clips the scenes give AudioControler in the inspector, as blank assets.
+    static readonly string[] clipNames = { "ExitButton", "Fanhui", "HintSound1", "HintSound2", "Pause", "RainSound", "SkillFinish",
+        "Song_02", "UI点击1", "UI点击3", "到达指定位置音效", "功能触发音效", "功能触发音效3", "吃水珠", "吃水珠1", "打字机",
+        "游戏主界面LOGO音效", "游戏失败露珠掉落", "游戏通关", "警报", "通关失败" };
+
+    static void Audio()
+    {
+        Make("AudioControler", typeof(AudioControler), typeof(AudioSource)).GetComponent<AudioControler>().audioClipArray =
+            Array.ConvertAll(clipNames, n => new AudioClip() { name = n });
     }
 
     /// <summary>Creates the object at PATH (parents made as needed) and adds the components in order.</summary>

@@ -78,6 +78,7 @@ public class UserManager : MonoBehaviour
             Debug.LogError("读取用户数据失败:" + e);
             succeed = false;
         }
+        Debug.Log((succeed ? "登录成功:" : "登录失败:") + loginType + " " + id);
         Action action = succeed ? OnLoginSucceed : OnLoginFailed;
         if (action != null)
         {
