@@ -142,9 +142,9 @@ public class EveryAchievementPrefab : MonoBehaviour {
 		//发送TD的埋点
 		TalkingDataGA.OnEvent("成就赠予道具", tdProps);
 
-		// Status 2 makes the row claimed; the button is not disabled here but becomes
-		// non-interactive on the next UpdateAchievement.
+		// Status 2 makes the row claimed, and its button takes no second claim.
 		achievementData.status = 2;//2：已领取
+		button.interactable = false;
 
 		button.GetComponent<Image>().sprite = GameTools.GetResourcesImage("Image/Achievement/cj_yilingqu");
 		button.transform.Find("Text").GetComponent<Text>().text = LanguageManager.GetWordByChinese("已领取");

@@ -1,6 +1,8 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
+using System.Runtime.CompilerServices;
 using Soko;
 using UnityEngine;
 using Xunit;
@@ -20,17 +22,28 @@ static class Play
         Restart();
     }
 
+    static readonly List<(FieldInfo field, object value)> initialStatics = new List<(FieldInfo, object)>();
+
     /// <summary>
     /// Quits and starts the game again on the same save data. A new process would start with the
-    /// game's statics at their initial values, so they are set back first.
+    /// game's statics at their initial values, so they are set back first: a type initializer runs
+    /// once per process, so the values taken before the first start are put back (an object by a
+    /// new one of its type, which is what each initializer here makes).
     /// </summary>
     public static void Restart()
     {
-        foreach (Type t in typeof(GameController).Assembly.GetTypes())
+        if (initialStatics.Count == 0)
         {
-            if (t.ContainsGenericParameters || t.TypeInitializer == null) continue;
-            t.TypeInitializer.Invoke(null, null);
+            foreach (Type t in typeof(GameController).Assembly.GetTypes())
+            {
+                if (t.ContainsGenericParameters) continue;
+                RuntimeHelpers.RunClassConstructor(t.TypeHandle);
+                foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                    if (!f.IsLiteral && !f.IsInitOnly) initialStatics.Add((f, f.GetValue(null)));
+            }
         }
+        foreach (var (f, v) in initialStatics)
+            f.SetValue(null, v == null || v is string || v.GetType().IsValueType ? v : Activator.CreateInstance(v.GetType(), true));
         GameHost.Start();
         Until(() => MenuShown() && GameEasySave.instance.JudgeDownloadSucceed(), 10);
     }
@@ -60,5 +73,36 @@ static class Play
     public static T Panel<T>(UIPanelType type) where T : BasePanel
     {
         return UIManager.Instance.GetPanelScript<T>(type);
+    }
+
+    /// <summary>The Menu's PlayBtn; the level select panel opens 1 s later.</summary>
+    public static SelectLevelPanel LevelSelect()
+    {
+        GameObject.Find("Canvas/MenuPanel(Clone)/Btn/PlayBtn").GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
+        Wait(1.5f);
+        return Panel<SelectLevelPanel>(UIPanelType.SelectLevelPanel);
+    }
+
+    /// <summary>Level 1 entered as LevelBroad does, its story and first-run hints already seen.</summary>
+    public static void Level1()
+    {
+        PlayerPrefs.SetString("guanqa1zhiyin", "1");
+        PlayerPrefs.SetInt("HintInLevel_Hint1", 1);
+        GameTemp.instance.LevelHintShouShi = 1;
+        GameTemp.instance.CurrentPlayingLevel = 1;
+        GameController.instance.LoadingScene("Level1");
+        Wait(5);
+    }
+
+    /// <summary>A player's tap: a button that is not interactable takes none.</summary>
+    public static void Tap(UnityEngine.UI.Button button)
+    {
+        if (button.interactable) button.onClick.Invoke();
+    }
+
+    /// <summary>The Android side's answer to the request of that opCode (status 0 = success).</summary>
+    public static void Answer(int opCode, int status = 0)
+    {
+        ObtaLor.JalreRiaSdk.instance.OnOperationResponce("{\"opCode\":" + opCode + ",\"status\":" + status + ",\"msg\":\"test\"}");
     }
 }
