@@ -1,6 +1,8 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
+using System.Runtime.CompilerServices;
 using Soko;
 using UnityEngine;
 using Xunit;
@@ -26,14 +28,27 @@ static class Play
     /// </summary>
     public static void Restart()
     {
-        foreach (Type t in typeof(GameController).Assembly.GetTypes())
+        // A type initializer runs only once per process (invoking it again does nothing), so the
+        // values the initializers left are recorded on the first start and put back on each one.
+        if (initialStatics == null)
         {
-            if (t.ContainsGenericParameters || t.TypeInitializer == null) continue;
-            t.TypeInitializer.Invoke(null, null);
+            initialStatics = new List<KeyValuePair<FieldInfo, object>>();
+            foreach (Type t in typeof(GameController).Assembly.GetTypes())
+            {
+                if (t.ContainsGenericParameters) continue;
+                RuntimeHelpers.RunClassConstructor(t.TypeHandle);
+                foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                {
+                    if (!f.IsLiteral && !f.IsInitOnly) initialStatics.Add(new KeyValuePair<FieldInfo, object>(f, f.GetValue(null)));
+                }
+            }
         }
+        foreach (KeyValuePair<FieldInfo, object> s in initialStatics) s.Key.SetValue(null, s.Value);
         GameHost.Start();
         Until(() => MenuShown() && GameEasySave.instance.JudgeDownloadSucceed(), 10);
     }
+
+    static List<KeyValuePair<FieldInfo, object>> initialStatics;
 
     static bool MenuShown()
     {
@@ -60,5 +75,30 @@ static class Play
     public static T Panel<T>(UIPanelType type) where T : BasePanel
     {
         return UIManager.Instance.GetPanelScript<T>(type);
+    }
+
+    /// <summary>The onClick of the Button at PATH.</summary>
+    public static void Click(string path)
+    {
+        GameObject.Find(path).GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
+    }
+
+    /// <summary>The Menu's PlayBtn; the level select opens 1 s later.</summary>
+    public static SelectLevelPanel OpenLevelSelect()
+    {
+        Click("Canvas/MenuPanel(Clone)/Btn/PlayBtn");
+        Wait(1.5f);
+        return Panel<SelectLevelPanel>(UIPanelType.SelectLevelPanel);
+    }
+
+    /// <summary>What the game logs (Debug.Log) while the action runs.</summary>
+    public static string Log(Action action)
+    {
+        TextWriter old = Console.Out;
+        StringWriter log = new StringWriter();
+        Console.SetOut(log);
+        try { action(); }
+        finally { Console.SetOut(old); }
+        return log.ToString();
     }
 }

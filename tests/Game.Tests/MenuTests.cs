@@ -1,0 +1,22 @@
+using UnityEngine.SceneManagement;
+using Xunit;
+
+public class MenuTests
+{
+    [Fact]
+    public void SplashLeadsToTheMenuWhosePlayButtonOpensLevelSelect()
+    {
+        Play.NewGame();
+        Assert.Equal("Menu", SceneManager.GetActiveScene().name);
+        Assert.Null(Play.Panel<SelectLevelPanel>(UIPanelType.SelectLevelPanel));
+        Assert.True(Play.OpenLevelSelect().gameObject.activeInHierarchy);
+    }
+
+    [Fact]
+    public void MakerButtonOpensTheCredits()
+    {
+        Play.NewGame();
+        Play.Click("Canvas/MenuPanel(Clone)/Btn/MakerBtn");
+        Assert.True(Play.Panel<MakerPanel>(UIPanelType.MakerPanel).gameObject.activeInHierarchy);
+    }
+}
