@@ -78,7 +78,7 @@ static class Play
     /// <summary>The Menu's PlayBtn; the level select panel opens 1 s later.</summary>
     public static SelectLevelPanel LevelSelect()
     {
-        GameObject.Find("Canvas/MenuPanel(Clone)/Btn/PlayBtn").GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
+        Click("Canvas/MenuPanel(Clone)/Btn/PlayBtn");
         Wait(1.5f);
         return Panel<SelectLevelPanel>(UIPanelType.SelectLevelPanel);
     }
@@ -104,5 +104,22 @@ static class Play
     public static void Answer(int opCode, int status = 0)
     {
         ObtaLor.JalreRiaSdk.instance.OnOperationResponce("{\"opCode\":" + opCode + ",\"status\":" + status + ",\"msg\":\"test\"}");
+    }
+
+    /// <summary>The onClick of the Button at PATH.</summary>
+    public static void Click(string path)
+    {
+        GameObject.Find(path).GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
+    }
+
+    /// <summary>What the game logs (Debug.Log) while the action runs.</summary>
+    public static string Log(Action action)
+    {
+        TextWriter old = Console.Out;
+        StringWriter log = new StringWriter();
+        Console.SetOut(log);
+        try { action(); }
+        finally { Console.SetOut(old); }
+        return log.ToString();
     }
 }
