@@ -86,12 +86,8 @@ static class Play
     /// <summary>Level 1 entered as LevelBroad does, its story and first-run hints already seen.</summary>
     public static void Level1()
     {
-        PlayerPrefs.SetString("guanqa1zhiyin", "1");
         PlayerPrefs.SetInt("HintInLevel_Hint1", 1);
-        GameTemp.instance.LevelHintShouShi = 1;
-        GameTemp.instance.CurrentPlayingLevel = 1;
-        GameController.instance.LoadingScene("Level1");
-        Wait(5);
+        EnterLevel(1);
     }
 
     /// <summary>A player's tap: a button that is not interactable takes none.</summary>
@@ -121,5 +117,51 @@ static class Play
         try { action(); }
         finally { Console.SetOut(old); }
         return log.ToString();
+    }
+
+    /// <summary>Enters level n as LevelBroad does, for a player past the first-run control hint; runs through the intro.</summary>
+    public static LevelController EnterLevel(int n)
+    {
+        PlayerPrefs.SetInt("LevelHintShouShi", 1);
+        GameTemp.instance.CurrentPlayingLevel = n;
+        GameController.instance.LoadingScene("Level1");
+        Wait(8);
+        return LevelController.instance;
+    }
+
+    /// <summary>
+    /// A dew of that score on the player's leaf, touched by the player until eaten. The leaf's
+    /// spawner (a placeholder Dew's check adds) is set not to spawn: its Born() needs raycasts.
+    /// </summary>
+    public static void EatDew(float score)
+    {
+        RandomBornDew spawner = LevelController.instance.PlayerTr.parent.GetComponent<RandomBornDew>();
+        spawner.xiaoHuiOld = spawner.isChiXuShengCheng = false;
+        Dew dew = new GameObject("水滴1").AddComponent<Dew>();
+        dew.transform.SetParent(LevelController.instance.PlayerTr.parent);
+        dew.Score = score;
+        Wait(0.1f);
+        for (int i = 0; i < 30 && dew != null; i++)
+        {
+            dew.SendMessage("OnTriggerStay2D", LevelController.instance.PlayerTr.GetComponent<CircleCollider2D>());
+            Wait(0.04f);
+        }
+    }
+
+    /// <summary>The player inside the finish leaf's trigger.</summary>
+    public static void ReachFinish()
+    {
+        Pass pass = GameObject.Find("2DGame/LevelPrefabs" + LevelController.instance.playingLevel + "/LotusLeaf/荷叶Finish").GetComponent<Pass>();
+        Wait(0.1f);
+        pass.SendMessage("OnTriggerStay2D", LevelController.instance.PlayerTr.GetComponent<CircleCollider2D>());
+    }
+
+    /// <summary>The player slides off its leaf with no leaf below.</summary>
+    public static void Fall()
+    {
+        GameObject leaf = new GameObject("Leaf") { tag = "Leaf" };
+        leaf.transform.SetParent(LevelController.instance.PlayerTr.parent);
+        LevelController.instance.playerExit.SendMessage("OnTriggerExit2D", leaf.AddComponent<CircleCollider2D>());
+        Wait(1);
     }
 }
