@@ -1,5 +1,4 @@
 using System;
-using ObtaLor;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -61,7 +60,7 @@ public class LevelUnlockTests
         Confirm().transform.Find("OKButton").GetComponent<Button>().onClick.Invoke();
         Play.Wait(1);
         Assert.False(tile.canEnter);
-        JalreRiaSdk.instance.OnOperationResponce("{\"opCode\":3,\"status\":0,\"msg\":\"ok\"}");
+        Play.Answer(3);
         Assert.True(tile.canEnter);
     }
 

@@ -1,4 +1,3 @@
-using ObtaLor;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -45,11 +44,11 @@ public class ResultTests
         ResultPanel result = Play.Panel<ResultPanel>(UIPanelType.ResultPanel);
         result.OnWatchViedoBtnClick();
         Play.Wait(1);
-        JalreRiaSdk.instance.OnOperationResponce("{\"opCode\":3,\"status\":1,\"msg\":\"closed\"}");
+        Play.Answer(3, 1);
         Play.Wait(1);
         Assert.Equal(10, GameTemp.instance.Coin);
         result.OnWatchViedoBtnClick();
-        JalreRiaSdk.instance.OnOperationResponce("{\"opCode\":3,\"status\":0,\"msg\":\"ok\"}");
+        Play.Answer(3);
         Play.Wait(0.1f);
         Assert.Equal(30, GameTemp.instance.Coin);
     }
