@@ -35,9 +35,8 @@ public class ShopPanel : BasePanel
     }
 
     private Text coinText;
-    private bool isInit = false;
 
-    void Init()
+    public override void OnStart()
     {
         coinText = transform.Find("Main/Coin/CoinText").GetComponent<Text>();
         transform.Find("Main/Title").GetComponent<Text>().text = LanguageManager.GetWordByChinese("商店");
@@ -97,6 +96,12 @@ public class ShopPanel : BasePanel
     /// </summary>
     public void ShowHandsByGoodType(GoodType goodType)
     {
+        ShowHand(goodType);
+    }
+
+    // null hides every hand
+    void ShowHand(GoodType? goodType)
+    {
         foreach (GoodType type in Enum.GetValues(typeof(GoodType)))
         {
             transform.Find("Main/Goods/" + type + "/Hand").gameObject.SetActive(type == goodType);
@@ -118,18 +123,8 @@ public class ShopPanel : BasePanel
         base.OnEnter();
         ThisUIPanelType = UIPanelType.ShopPanel;
         transform.SetAsLastSibling();
-
-        if (!isInit)
-        {
-            Init();
-            isInit = true;
-        }
-
         RefershText();
-        foreach (GoodType type in Enum.GetValues(typeof(GoodType)))
-        {
-            transform.Find("Main/Goods/" + type + "/Hand").gameObject.SetActive(false);
-        }
+        ShowHand(null);
     }
 
     /// <summary>
