@@ -250,7 +250,7 @@ namespace UnityEngine
             List<FieldInfo> fields = new List<FieldInfo>();
             foreach (Type b in chain)
                 foreach (FieldInfo f in b.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                    if (!f.IsInitOnly && !f.IsDefined(typeof(NonSerializedAttribute), false) && (f.IsPublic || f.IsDefined(typeof(SerializeField), true)) && IsSerializable(f.FieldType))
+                    if (Placeholders.Serialized(f) && IsSerializable(f.FieldType))
                         fields.Add(f);
             return fields;
         }
