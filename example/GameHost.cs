@@ -2,10 +2,12 @@
 // It sets the build list, starts the date service, and on each scene load creates that scene's
 // root objects with the game's own components. Everything else is the game's code.
 using System;
+using System.Linq;
 using ObtaLor;
 using Soko;
 using UnityEngine;
 using UnityEngine.SceneManagement;
+using UnityEngine.UI;
 
 public static class GameHost
 {
@@ -17,6 +19,7 @@ public static class GameHost
     public static void Start()
     {
         Engine.Reset();
+        Prefabs();
         SceneManager.SetBuildList("Splash", "Menu", "AllLevel", "Level1", "StoryIntroduction");
         DateService.Start(GameTools.timeServerHost);
         SceneManager.sceneLoaded -= OnSceneLoaded;
@@ -89,6 +92,32 @@ public static class GameHost
                 Make("Story", typeof(Story));
                 break;
         }
+    }
+
+    // What the panel prefabs set in the inspector: the achievement tabs and their areas (in
+    // AchievementType order), the HUD's star images, and skill 1's button.
+    static void Prefabs()
+    {
+        AchievementPanel achievement = Resources.Load<GameObject>("UIPanel/AchievementPanel").GetComponent<AchievementPanel>();
+        foreach (AchievementType type in Enum.GetValues(typeof(AchievementType)))
+        {
+            achievement.lisBiaoQian.Add(achievement.transform.Find("Main/Tabs/" + type).GetComponent<Button>());
+            achievement.lisArea.Add(achievement.transform.Find("Main/Areas/" + type).gameObject);
+            achievement.lisArea[^1].GetComponent<EveryAchievementScrollView>().achievementType = type.ToString();
+        }
+        MainPanel main = Resources.Load<GameObject>("UIPanel/MainPanel").GetComponent<MainPanel>();
+        main.score.OneStarImage = Stars(main.score, "OneStar", 1);
+        main.score.TwoStarImage = Stars(main.score, "TwoStar", 2);
+        main.score.ThreeStarImage = Stars(main.score, "ThreeStar", 2);
+        main.Skill1Button.AddComponent<SkillImage>();
+    }
+
+    // The star flowers start empty; Score fills them as the stars are reached.
+    static Image[] Stars(Score score, string name, int count)
+    {
+        Image[] images = Enumerable.Range(0, count).Select(i => score.transform.Find(name + "/" + i).GetComponent<Image>()).ToArray();
+        foreach (Image image in images) image.fillAmount = 0;
+        return images;
     }
 
     // Every UI scene has a Canvas with its music and an AudioControler.

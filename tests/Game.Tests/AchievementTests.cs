@@ -1,4 +1,3 @@
-using System;
 using UnityEngine.UI;
 using Xunit;
 
@@ -19,15 +18,9 @@ public class AchievementTests
         var select = Play.Panel<SelectLevelPanel>(UIPanelType.SelectLevelPanel);
         Assert.True(select.transform.Find("ButtonArray/AchievementButton/Hint").gameObject.activeInHierarchy);
 
-        // The prefab's tabs and their areas, in AchievementType order.
-        var panel = (AchievementPanel)UIManager.Instance.ShowPanel(UIPanelType.AchievementPanel);
-        foreach (AchievementType type in Enum.GetValues(typeof(AchievementType)))
-        {
-            panel.lisBiaoQian.Add(panel.transform.Find("Main/Tabs/" + type).GetComponent<Button>());
-            panel.lisArea.Add(panel.transform.Find("Main/Areas/" + type).gameObject);
-            panel.lisArea[^1].GetComponent<EveryAchievementScrollView>().achievementType = type.ToString();
-        }
         select.OnChengJiuButtonClick();
+        var panel = Play.Panel<AchievementPanel>(UIPanelType.AchievementPanel);
+        Assert.True(panel.lisArea[0].activeInHierarchy);
         Button claim = panel.lisArea[0].GetComponent<EveryAchievementScrollView>().content.GetChild(0).Find("Button").GetComponent<Button>();
         int coins = GameTemp.instance.Coin;
         Play.Tap(claim);

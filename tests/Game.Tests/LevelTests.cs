@@ -36,6 +36,8 @@ public class LevelTests
             lc.AddPrecent(adds[i]);
             Assert.Equal(expected[i], Score.instance.JudgeStar());
         }
+        Play.Wait(1.6f);
+        Assert.True(Score.instance.OneStarImage[0].fillAmount > 0 && Score.instance.ThreeStarImage[1].fillAmount > 0);
     }
 
     [Fact]
@@ -44,7 +46,6 @@ public class LevelTests
         Play.NewGame();
         LevelController lc = Play.EnterLevel(7);
         GameObject skill1 = Play.Panel<MainPanel>(UIPanelType.MainPanel).Skill1Button;
-        skill1.GetComponent<SkillImage>();
         Play.Wait(0.1f);
         skill1.SendMessage("ChangeForm");
         Assert.True(lc.isAir);
