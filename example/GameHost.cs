@@ -32,7 +32,7 @@ public static class GameHost
     public static void Wait(float seconds)
     {
         var clock = System.Diagnostics.Stopwatch.StartNew();
-        for (int i = 0; i < Math.Max(1, (int)Math.Round(seconds / FrameTime)); i++)
+        for (int i = 0; i < Math.Max(1, (int)Math.Round(seconds / FrameTime)) && !Engine.quitting; i++)
         {
             Engine.RunFrame(FrameTime);
             int ahead = (int)((i + 1) * FrameTime * 1000 - clock.ElapsedMilliseconds);

@@ -1,9 +1,9 @@
 // Starts the game and reads typed commands from standard input:
-//   click PATH                 the onClick of the Button on the object at PATH
-//   send PATH METHOD [ARG]     SendMessage(METHOD, ARG) on the object at PATH
+//   click PATH                 the onClick of the Button on the object at PATH, if active and interactable
+//   send PATH METHOD [ARG]     SendMessage(METHOD, ARG) on the object at PATH, under Canvas/ only
 //   key KEYCODE                the key is down for one frame
 //   wait SECONDS               runs frames of 1/30 s for that long
-//   quit                       ends the run (so does the end of input)
+//   quit                       ends the run (so do the end of input and Application.Quit)
 using System;
 using System.Reflection;
 using UnityEngine;
@@ -16,7 +16,7 @@ public static class Program
         GameHost.RealTime = true;
         GameHost.Start();
         string line;
-        while ((line = Console.ReadLine()) != null)
+        while (!Engine.quitting && (line = Console.ReadLine()) != null)
         {
             string[] words = line.Trim().Split(' ', 4, StringSplitOptions.RemoveEmptyEntries);
             if (words.Length == 0) continue;
@@ -38,9 +38,18 @@ public static class Program
         switch (words[0])
         {
             case "click":
-                GameObject.Find(words[1]).GetComponent<Button>().onClick.Invoke();
+                Button button = GameObject.Find(words[1]).GetComponent<Button>();
+                // A tap on a button that is not active or not interactable does nothing.
+                if (button.interactable && button.gameObject.activeInHierarchy) button.onClick.Invoke();
+                else Debug.Log("click " + words[1] + ": the button is not active or not interactable");
                 break;
             case "send":
+                // Only the controls that prefabs wire to a handler, all under Canvas: not the Android side.
+                if (!words[1].StartsWith("Canvas/"))
+                {
+                    Debug.LogError("send reaches objects under Canvas/ only: " + words[1]);
+                    break;
+                }
                 GameObject go = GameObject.Find(words[1]);
                 go.SendMessage(words[2], words.Length > 3 ? Argument(go, words[2], words[3]) : null);
                 break;

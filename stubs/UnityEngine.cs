@@ -19,6 +19,8 @@ namespace UnityEngine
     {
         public static event Action Tweening;
         public static event Action Resetting;
+        /// <summary>Set by Application.Quit: the host ends the run after that frame.</summary>
+        public static bool quitting;
 
         internal static int frame;               // number of the current (or last finished) frame
         internal static bool inEndOfFrame;
@@ -63,6 +65,7 @@ namespace UnityEngine
             Input.Clear();
             Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
             frame = 0;
+            quitting = false;
             Resetting?.Invoke();
         }
 
@@ -1181,7 +1184,11 @@ namespace UnityEngine
         public static string loadedLevelName => SceneManager.GetActiveScene().name;
         public static void LoadLevel(string name) => SceneManager.LoadScene(name);
         public static void OpenURL(string url) => Debug.Log("Application.OpenURL " + url);
-        public static void Quit() => Debug.Log("Application.Quit");
+        public static void Quit()
+        {
+            Debug.Log("Application.Quit");
+            Engine.quitting = true;
+        }
     }
 
     public static class Debug

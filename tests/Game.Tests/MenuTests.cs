@@ -1,3 +1,4 @@
+using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
 
@@ -18,5 +19,14 @@ public class MenuTests
         Play.NewGame();
         Play.Click("Canvas/MenuPanel(Clone)/Btn/MakerBtn");
         Assert.True(Play.Panel<MakerPanel>(UIPanelType.MakerPanel).gameObject.activeInHierarchy);
+    }
+
+    [Fact]
+    public void EscapeOnTheMenuQuitsTheGame()
+    {
+        Play.NewGame();
+        Input.SetKeyDown(KeyCode.Escape);
+        Play.Wait(0.1f);
+        Assert.True(Engine.quitting);
     }
 }
