@@ -94,6 +94,14 @@ public static class GameHost
         }
     }
 
+    /// <summary>A player's tap: a button that is not active or not interactable takes none.</summary>
+    public static bool Tap(Button button)
+    {
+        if (!button.interactable || !button.gameObject.activeInHierarchy) return false;
+        button.onClick.Invoke();
+        return true;
+    }
+
     // What the panel prefabs set in the inspector: the achievement tabs and their areas (in
     // AchievementType order), the HUD's star images, and skill 1's button.
     static void Prefabs()

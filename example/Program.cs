@@ -38,10 +38,8 @@ public static class Program
         switch (words[0])
         {
             case "click":
-                Button button = GameObject.Find(words[1]).GetComponent<Button>();
-                // A tap on a button that is not active or not interactable does nothing.
-                if (button.interactable && button.gameObject.activeInHierarchy) button.onClick.Invoke();
-                else Debug.Log("click " + words[1] + ": the button is not active or not interactable");
+                if (!GameHost.Tap(GameObject.Find(words[1]).GetComponent<Button>()))
+                    Debug.Log("click " + words[1] + ": the button is not active or not interactable");
                 break;
             case "send":
                 // Only the controls that prefabs wire to a handler, all under Canvas: not the Android side.

@@ -90,10 +90,10 @@ static class Play
         EnterLevel(1);
     }
 
-    /// <summary>A player's tap: a button that is not interactable takes none.</summary>
+    /// <summary>A player's tap, as the start's click: a button that is not active or not interactable takes none.</summary>
     public static void Tap(UnityEngine.UI.Button button)
     {
-        if (button.interactable) button.onClick.Invoke();
+        GameHost.Tap(button);
     }
 
     /// <summary>The Android side's answer to the request of that opCode (status 0 = success).</summary>
