@@ -48,8 +48,9 @@ public class Dew : MonoBehaviour
             return;
         if (other.tag == "Player" || other.tag == "PlayerExit")
         {
-            // The first half is paid once, when the dew has shrunk to half its starting width.
-            if (transform.localScale.x <= previousLocalX / 2.0f && oneAddScore)
+            // The first half is paid once, when the dew has shrunk to half its starting width or
+            // when this step's shrink takes it to the 0.2 cut-off first (a dew narrower than 0.4).
+            if ((transform.localScale.x <= previousLocalX / 2.0f || transform.localScale.x * 0.9f <= 0.2f) && oneAddScore)
             {
 				//根据进度比例来定玩家增加的大小
 				Vector3 scaleTemp = (GetPlayerScale()+Vector3.one*0.6f*inTotalscorePrecrnt );

@@ -14,6 +14,9 @@ public class LevelTests
         Assert.True(lc.CanMove);
         Play.EatDew(10);
         Assert.Equal(10, Score.instance.BeginScore);
+        // A dew under 0.4 wide reaches the 0.2 cut-off before half size, and still pays both halves.
+        Play.EatDew(10, 0.3f);
+        Assert.Equal(20, Score.instance.BeginScore);
         Play.ReachFinish();
         Play.Wait(1);
         Assert.True(lc.isResult);

@@ -130,16 +130,17 @@ static class Play
     }
 
     /// <summary>
-    /// A dew of that score on the player's leaf, touched by the player until eaten. The leaf's
-    /// spawner (a placeholder Dew's check adds) is set not to spawn: its Born() needs raycasts.
+    /// A dew of that score and width on the player's leaf, touched by the player until eaten. The
+    /// leaf's spawner (a placeholder Dew's check adds) is set not to spawn: its Born() needs raycasts.
     /// </summary>
-    public static void EatDew(float score)
+    public static void EatDew(float score, float width = 1)
     {
         RandomBornDew spawner = LevelController.instance.PlayerTr.parent.GetComponent<RandomBornDew>();
         spawner.xiaoHuiOld = spawner.isChiXuShengCheng = false;
         Dew dew = new GameObject("水滴1").AddComponent<Dew>();
         dew.transform.SetParent(LevelController.instance.PlayerTr.parent);
         dew.Score = score;
+        dew.transform.localScale = Vector3.one * width;
         Wait(0.1f);
         for (int i = 0; i < 30 && dew != null; i++)
         {
