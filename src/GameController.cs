@@ -159,10 +159,10 @@ public class GameController : MonoBehaviour
             Debug.Log(www.text.ToString());
             try
             {
-                // DateTime.Parse uses the current culture. Any failure, whether parsing or the
-                // request, calls GetCurrentDateStr again.
-                currentDateStr = DateTime.Parse(www.text).ToString("MM-dd-yyyy").Replace('/', '-');
-                currentDateTime = DateTime.Parse(www.text);
+                // The server's text is parsed the same way on every device culture. Any failure,
+                // whether parsing or the request, calls GetCurrentDateStr again.
+                currentDateStr = DateTime.Parse(www.text, System.Globalization.CultureInfo.InvariantCulture).ToString("MM-dd-yyyy").Replace('/', '-');
+                currentDateTime = DateTime.Parse(www.text, System.Globalization.CultureInfo.InvariantCulture);
                 // The timer is restarted by name, so a second sync doesn't run two timers that
                 // each add time.
                 StopCoroutine("IETimer");

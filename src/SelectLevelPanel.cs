@@ -392,9 +392,9 @@ public class SelectLevelPanel : BasePanel
             Debug.Log(www.text);
             try
             {
-                // The text is parsed with the current culture and stored as MM-dd-yyyy.
-                GameController.instance.currentDateStr = DateTime.Parse(www.text).ToString("MM-dd-yyyy").Replace('/', '-');
-                GameController.instance.currentDateTime = DateTime.Parse(www.text);
+                // The text is parsed the same way on every device culture and stored as MM-dd-yyyy.
+                GameController.instance.currentDateStr = DateTime.Parse(www.text, System.Globalization.CultureInfo.InvariantCulture).ToString("MM-dd-yyyy").Replace('/', '-');
+                GameController.instance.currentDateTime = DateTime.Parse(www.text, System.Globalization.CultureInfo.InvariantCulture);
                 RefershFreeCoinColdText();
                 // Subscribers are notified only after both date fields are set.
                 if (onSelectLevelPanelGetDateSucceedAction != null)
