@@ -7,9 +7,6 @@ using System;
 /// </summary>
 public class GiftConfig
 {
-    /// <summary>
-    /// Gift configs are read by list index, so id must equal the position it was added at.
-    /// </summary>
     public int id;
     public string name;
     public GiftType giftType;
@@ -71,8 +68,7 @@ public class GiftController : MonoBehaviour
                     name = "每日特惠礼包"
                 });
                 }
-                // For other languages the list starts at id 2, so index 0 then holds id 2 and
-                // index lookups are off by one.
+                // For other languages the list starts at id 2.
                 _lisGiftConfig.Add(new GiftConfig()
                 {
                     id = 2,
@@ -107,12 +103,12 @@ public class GiftController : MonoBehaviour
     }
 
     /// <summary>
-    /// Indexes by position, not by matching id; an out-of-range id throws.
+    /// The config whose id matches; null when that gift is not offered.
     /// </summary>
     public static GiftConfig GetGiftConfigByID(int id)
     {
 
-        return lisGiftConfig[id];
+        return lisGiftConfig.Find(g => g.id == id);
     }
 
 

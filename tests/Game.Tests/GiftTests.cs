@@ -12,6 +12,7 @@ public class GiftTests
         try
         {
             Play.NewGame();
+            Assert.Equal(3, GiftController.GetGiftConfigByID(3).id);
             var select = Play.LevelSelect();
             select.OnGiftButtonClick();
             var gifts = Play.Panel<GiftPanel>(UIPanelType.GiftPanel);
