@@ -103,8 +103,9 @@ public class RandomBornDew : MonoBehaviour
         // A droplet's score scales with the leaf's size.
         go.GetComponent<Dew>().Score = transform.localScale.x * prefab.GetComponent<Dew>().Score;
 
-        // Keeps retrying random spots until one lies on this leaf's collider and off other
-        // droplets; if no such spot exists, this loop never ends.
+        // Tries up to 100 random spots for one that lies on this leaf's collider and off other
+        // droplets; if none does, the droplet is dropped and nothing spawns this time.
+        int tries = 0;
         do
         {
             // X is drawn from the bounds' width and Y from its height, though the variable names
@@ -129,7 +130,12 @@ public class RandomBornDew : MonoBehaviour
                 continue;
             }
             break;
-        } while (true);
+        } while (++tries < 100);
+        if (tries == 100)
+        {
+            Destroy(go);
+            return;
+        }
 
         go.transform.GetComponent<CircleCollider2D>().enabled = true;
 

@@ -28,6 +28,21 @@ public class LevelTests
     }
 
     [Fact]
+    public void ADewSpawnerWithNoFreeSpotOnItsLeafSpawnsNothingInsteadOfFreezing()
+    {
+        Play.NewGame();
+        LevelController lc = Play.EnterLevel(7);
+        RandomBornDew spawner = lc.PlayerTr.parent.GetComponent<RandomBornDew>();
+        spawner.xiaoHuiOld = spawner.isChiXuShengCheng = false;
+        Play.Wait(0.1f);
+        int children = spawner.transform.childCount;
+        // The stand-in's raycasts hit nothing, so no spot is on the leaf.
+        Assert.True(System.Threading.Tasks.Task.Run(() => spawner.SendMessage("Born")).Wait(10000), "froze");
+        Play.Wait(0.1f);
+        Assert.Equal(children, spawner.transform.childCount);
+    }
+
+    [Fact]
     public void StarsAtAThirdTwoThirdsAndAllOfTheLevelScore()
     {
         Play.NewGame();
