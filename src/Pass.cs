@@ -43,7 +43,8 @@ public class Pass : MonoBehaviour {
         if (other.CompareTag("Player")) {
 
             // OnTriggerStay2D fires every physics step, so these branches repeat their tweens and
-            // calls for as long as the player stays inside.
+            // calls for as long as the player stays inside, but for level 13's hidden exit, whose
+            // trigger is turned off so the jump back starts once.
             if (LevelController.instance.playingLevel == 9 && isHideLevelFinish) {
                 LeanTween.alpha(gameObject, 0, 0.3f);
                 if (transform.name == "PassLevel9") {
@@ -57,6 +58,7 @@ public class Pass : MonoBehaviour {
                 LeanTween.alpha(gameObject, 0, 0.3f);
                 PlayerPrefs.SetInt("HideLevel2", 1);
                 UserFace.instance.HideLevel2JumpTo();
+                GetComponent<Collider2D>().enabled = false;
 
             } else if (LevelController.instance.playingLevel == 1 && hintInLevelController.JudgeShowHintByID(1)) {
                 hintInLevelController.ShowHintInLevel1();

@@ -26,7 +26,9 @@ public class UserFace : MonoBehaviour
     /// </summary>
     IEnumerator jumpToHideLevel2()
     {
-        GameObject hideLevel1 = GameObject.Find("2DGame/LevelPrefabs13/HideLevel2");
+        // Reached through its level because GameObject.Find only returns active objects and the
+        // hidden level is inactive until entered.
+        GameObject hideLevel1 = GameObject.Find("2DGame/LevelPrefabs13").transform.Find("HideLevel2").gameObject;
         hideLevel1.gameObject.SetActive(true);
         Transform player = LevelController.instance.PlayerTr;
         GameObject camera1 = hideLevel1.transform.Find("HideLevel2Camera").gameObject;
