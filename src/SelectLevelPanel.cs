@@ -85,9 +85,10 @@ public class SelectLevelPanel : BasePanel
         // levels also give 3 pages, the last holding only the prefab_jingqingqidai tile.
         pageCount = GameTemp.instance.allLevel / 4 + 1;
 
-        // ScrollBallValue gets pageCount + 1 entries from 0 to 1. For 3 pages these are 0, 0.333,
-        // 0.667, 1. Only indices 0 to pageCount - 1 are used as page targets.
-        float interVal = 1f / pageCount;
+        // ScrollBallValue gets pageCount + 1 entries, page k at k / (pageCount - 1), so the last
+        // page is at 1. For 3 pages these are 0, 0.5, 1, 1.5. Only indices 0 to pageCount - 1 are
+        // used as page targets.
+        float interVal = 1f / (pageCount - 1);
         float currentValue = 0f;
         GameObject page = pointArray.Find("prefab").gameObject;
         for (int i = 0; i <= pageCount; i++)

@@ -29,6 +29,11 @@ public class LevelSelectTests
         Assert.True(Tile(1).canEnter);
         Assert.False(Tile(2).canEnter);
         Assert.False(Tile(3).canEnter);
+        // The last page's dot scrolls the view to its end.
+        SelectLevelPanel panel = Play.Panel<SelectLevelPanel>(UIPanelType.SelectLevelPanel);
+        Play.Tap(panel.pointArray.GetChild(panel.pointArray.childCount - 1).GetComponent<UnityEngine.UI.Button>());
+        Play.Wait(2);
+        Assert.Equal(1f, panel.rect.horizontalNormalizedPosition, 2);
 
         GameTemp.instance.SetLevelDataByLevelID(1, new LevelData { star = 2 });
         Play.Panel<SelectLevelPanel>(UIPanelType.SelectLevelPanel).OnHomeButtonClick();
