@@ -10,6 +10,7 @@ public class AudioControler : MonoBehaviour {
     private AudioSource audioSource;        //背景音乐着重播放
     public AudioClip[] audioClipArray;      //音频播放的数组
     public Dictionary<string, AudioClip> soundDic = new Dictionary<string, AudioClip>();
+    private bool isPlayTypewriter;          //打字机音效是否在播放
     void Awake()
     {
         instance = this;
@@ -47,11 +48,11 @@ public class AudioControler : MonoBehaviour {
         // Unknown names only log. Nothing plays.
         if (soundDic.TryGetValue(name, out clip))
         {
-            // The typewriter clip is also set as the source clip, so StopOneClip can recognise it
-            // by name.
+            // The typewriter is marked, not set as the source clip, so the background music clip
+            // stays and StopOneClip knows what to stop.
             if(name=="打字机")
             {
-                transform.GetComponent<AudioSource>().clip = clip;
+                isPlayTypewriter = true;
             }
             transform.GetComponent<AudioSource>().PlayOneShot(clip);
         }
@@ -63,9 +64,10 @@ public class AudioControler : MonoBehaviour {
 
     public void StopOneClip()
     {
-        if(transform.GetComponent<AudioSource>().clip != null && transform.GetComponent<AudioSource>().clip.name == "打字机")
+        if(isPlayTypewriter)
         {
-            transform.GetComponent<AudioSource>().clip = null;
+            isPlayTypewriter = false;
+            transform.GetComponent<AudioSource>().Stop();
         }
     }
 
