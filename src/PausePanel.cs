@@ -47,9 +47,9 @@ public class PausePanel : MonoBehaviour {
         else
         {
             // Main stays active until the 0.3 s fade-out completes, so the panel is visible while
-            // it fades.
+            // it fades; if the panel was shown again meanwhile, it stays.
             LeanTween.alphaCanvas(main.GetComponent<CanvasGroup>(), 0.0f, 0.3f).setOnComplete(() => {
-                main.SetActive(false);
+                if (!isShow) main.SetActive(false);
             });
         }
     }

@@ -37,7 +37,9 @@ public class LevelTests
         Play.Wait(0.1f);
         int children = spawner.transform.childCount;
         // The stand-in's raycasts hit nothing, so no spot is on the leaf.
-        Assert.True(System.Threading.Tasks.Task.Run(() => spawner.SendMessage("Born")).Wait(10000), "froze");
+        var born = new System.Threading.Thread(() => spawner.SendMessage("Born")) { IsBackground = true };
+        born.Start();
+        Assert.True(born.Join(10000), "froze");
         Play.Wait(0.1f);
         Assert.Equal(children, spawner.transform.childCount);
     }
@@ -107,9 +109,16 @@ public class LevelTests
         Assert.False(lc.CanMove);
         Play.ReachFinish();
         Assert.False(lc.isResult);
-        GameObject.Find("Canvas/PausePanel").SendMessage("HidePause");
+        GameObject pause = GameObject.Find("Canvas/PausePanel");
+        pause.SendMessage("HidePause");
         Assert.False(lc.isPause);
         Assert.True(lc.CanMove);
+        // Opened again before the 0.3 s fade-out ends, the panel stays shown.
+        Input.SetKeyDown(KeyCode.Escape);
+        Play.Wait(0.5f);
+        Assert.True(lc.isPause);
+        Assert.True(pause.transform.Find("Main").gameObject.activeInHierarchy);
+        pause.SendMessage("HidePause");
         Play.ReachFinish();
         Assert.True(lc.isResult);
     }
