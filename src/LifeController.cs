@@ -15,9 +15,8 @@ public class LifeController : MonoBehaviour
         if (GameTemp.instance.Life >= count)
         {
             GameTemp.instance.Life -= count;
-            // Only the step down to exactly 4 starts the refill clock; taking two lives from full
-            // at once skips it.
-            if(GameTemp.instance.Life == 4)
+            // The step down from full starts the refill clock, however many lives it takes.
+            if(GameTemp.instance.Life < CapOfLife && GameTemp.instance.Life + count >= CapOfLife)
             {
                 Debug.Log("消耗一颗爱心！");
                 GameTemp.instance.LastAddLifeTime = GameTools.GetNowTimeStamp() + timer;
@@ -87,7 +86,8 @@ public class LifeController : MonoBehaviour
             if(GameTemp.instance.Life < 5)
             {
                 GameTools.MyDebug(this, "add life");
-                GameTemp.instance.LastAddLifeTime = GameTools.GetNowTimeStamp() + timer;
+                // The part of a period already past counts toward the next life.
+                GameTemp.instance.LastAddLifeTime = GameTools.GetNowTimeStamp() + (int)restTimer;
             }
         }
         else 

@@ -33,7 +33,8 @@ public class LifeTests
         GameTemp.instance.LastAddLifeTime = GameTools.GetNowTimeStamp() - 1300;
         Play.Wait(0.1f);
         Assert.Equal(3, GameTemp.instance.Life);
-        Assert.InRange(GameTemp.instance.LastAddLifeTime - GameTools.GetNowTimeStamp(), 1190, 1200);
+        // The 100 s already past the last period count toward the next life.
+        Assert.InRange(GameTemp.instance.LastAddLifeTime - GameTools.GetNowTimeStamp(), 1090, 1100);
         GameTemp.instance.Life = 4;
         GameTemp.instance.LastAddLifeTime = GameTools.GetNowTimeStamp() - 1300;
         Play.Wait(0.1f);
