@@ -27,7 +27,7 @@ public class GuidePoint : MonoBehaviour
 
                 LeanTween.alpha(gameObject, 1, 1);
                
-            }).setRepeat(-1);
+            }).setLoopPingPong();
         }
     }
     void Update()

@@ -136,11 +136,10 @@ public class LevelStory : MonoBehaviour
         SetText("感觉操作太灵敏或者迟钝？");
         yield return new WaitForSeconds(3);
         SetText("可以在暂停界面调节灵敏度");
-        // The PauseHand fade in and out repeats eight times; the fade-out runs only from the
-        // completion callback.
+        // The PauseHand fades in and out eight times.
         LeanTween.alpha(GameObject.Find("Canvas/PauseHand").GetComponent<RectTransform>(), 1, 0.75f).setOnComplete(() => {
             LeanTween.alpha(GameObject.Find("Canvas/PauseHand").GetComponent<RectTransform>(), 0, 0.75f);
-        }).setRepeat(8);
+        }).setLoopPingPong(8);
     }
 
     IEnumerator Story5() {

@@ -136,7 +136,7 @@ public class MenuPanel : BasePanel
         yield return new WaitForSeconds(1);
         float initY = logo.transform.localPosition.y;
         // After the first dip, the bob swings between -10 and +10 around the starting Y.
-        LeanTween.moveLocalY(logo, initY - 10, 1).setOnComplete(delegate () { LeanTween.moveLocalY(logo, initY + 10, 1); }).setLoopType(LeanTweenType.pingPong);
+        LeanTween.moveLocalY(logo, initY - 10, 1).setOnComplete(delegate () { LeanTween.moveLocalY(logo, initY + 10, 1).setLoopType(LeanTweenType.pingPong); });
         transform.Find("Ripple").gameObject.SetActive(true);
 
         //等待水波纹出来最后播放按钮动效

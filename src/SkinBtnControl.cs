@@ -48,17 +48,18 @@ public class SkinBtnControl : MonoBehaviour {
                 // Needs exact equality, so a count already past the due milestone never matches.
                 if (currentThreeStarCount == needThreeStarList[i] && PlayerPrefs.GetInt("HintReward",3) == needThreeStarList[i])
                 {
-                    // Blinks the skin button by fading out and back in, repeated; the last
+                    // Blinks the skin button by fading out and back in, ten times; the last
                     // callback leaves alpha at 1.
                     LeanTween.alphaCanvas(skinBtn.GetComponent<CanvasGroup>(), 0, 0.6f).setOnComplete(() => {
                         LeanTween.alphaCanvas(skinBtn.GetComponent<CanvasGroup>(), 1, 0.6f);
-                    }).setRepeat(10).setOnComplete(() =>
+                    }).setLoopPingPong(10).setOnComplete(() =>
                     {
                         skinBtn.GetComponent<CanvasGroup>().alpha = 1;
                     });
                     // Advancing the due milestone makes each hint fire only once.
                     PlayerPrefs.SetInt("HintReward", needThreeStarList[i] + 3);
                     messageCount++;
+                    PlayerPrefs.SetInt("MessageCount", messageCount);
                     ShowMessage();
                 }
             }
