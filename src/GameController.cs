@@ -95,7 +95,7 @@ public class GameController : MonoBehaviour
     private DateTime _currentDateTime;    //当前时间
     void Awake()
     {
-        // Any later copy is deactivated.
+        // Any later copy is deactivated, so its other singletons never wake, and destroyed.
         if (instance == null)
         {
             instance = this;
@@ -103,6 +103,7 @@ public class GameController : MonoBehaviour
         else
         {
             gameObject.SetActive(false);
+            Destroy(gameObject);
         }
         //保证游戏周期内打开一次游戏
         DontDestroyOnLoad(gameObject);
@@ -181,13 +182,15 @@ public class GameController : MonoBehaviour
     }
     IEnumerator IETimer()
     {
-        // Realtime waits keep the clock running while time scale is 0. Each wake adds exactly 0.1
-        // s, so slow frames make it fall behind real time.
+        // Realtime waits keep the clock running while time scale is 0. Each wake adds the real
+        // time since the last, so a wait that overshoots by a frame doesn't lose it.
         WaitForSecondsRealtime wait = new WaitForSecondsRealtime(0.1f);
+        float last = Time.realtimeSinceStartup;
         while (true)
         {
             yield return wait;
-            currentDateTime = currentDateTime.AddSeconds(0.1f);
+            currentDateTime = currentDateTime.AddSeconds(Time.realtimeSinceStartup - last);
+            last = Time.realtimeSinceStartup;
         }
     }
     [System.Serializable]

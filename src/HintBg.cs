@@ -76,6 +76,8 @@ public class HintBg : MonoBehaviour
             return;
         }
         isShow = false;
+        // A fade-in still waiting in InvokeShow would show the hint again with nothing to hide it.
+        StopCoroutine("InvokeShow");
         AudioControler.instance.PlaySound("ExitButton");
         LeanTween.alphaCanvas(this.GetComponent<CanvasGroup>(), 0f, 0.5f);
         this.transform.GetComponent<CanvasGroup>().blocksRaycasts = false;

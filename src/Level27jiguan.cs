@@ -125,7 +125,7 @@ public class Level27jiguan : MonoBehaviour {
 
 	IEnumerator IEjiguanAnimation(GameObject jiguan, Vector3 one, Vector3 two, Vector3 three, System.Action lastMethod = null)
 	{
-		float distance = Vector3.Distance(jiguan.transform.position, one);
+		float distance = Vector3.Distance(jiguan.transform.localPosition, one);
 		LeanTween.moveLocal(jiguan, one, distance / moveSpeed);
 		yield return new WaitForSeconds(distance / moveSpeed);
 

@@ -136,14 +136,14 @@ public class ResultPanel : BasePanel {
         } else {
             GameTemp.instance.AddReviveCoin(-reviveConsumed);
             AchievementController.AddProgressByCompletedID(10012,reviveConsumed);
-            // This doubles after the spend, so the amount logged to TalkingData below is the next
-            // price, not the one just paid (1 paid, 2 logged).
+            // This doubles after the spend, so the amount logged to TalkingData below is halved
+            // back to the one just paid.
             reviveConsumed *= 2;
             AudioControler.instance.PlaySound("吃水珠1");
             HidePanel();
             PlayerController playerController = (PlayerController) UIController.instance.GetControllerByUIPanelType(UIControllerType.PlayerController);
             playerController.PlayerRevive(deadReasonIndex);
-            TDGAItem.OnUse("复活", reviveConsumed);
+            TDGAItem.OnUse("复活", reviveConsumed / 2);
             Debug.Log("发送OnUse复活埋点");
         }
     }
@@ -389,8 +389,9 @@ public class ResultPanel : BasePanel {
     /// 看广告成功回调
     /// </summary>
     public void OnWatchViedoSuccessCSJ() {
-        //保存临时文本
-        GameTemp.instance.rewardCoinFrequencyContent = tempFrequencyContentStr;
+        //保存临时文本 (only a count that a 5x ad started here left pending)
+        if (tempFrequencyContentStr != string.Empty)
+            GameTemp.instance.rewardCoinFrequencyContent = tempFrequencyContentStr;
         HideWatchViedo();
         Transform reward = success.transform.Find("Reward");
         // The base reward was already added in ShowReward, so only twice the base is added here to

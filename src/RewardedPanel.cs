@@ -56,9 +56,8 @@ public class RewardedPanel : BasePanel {
             okText.text = LanguageManager.GetWordByChinese (okTextStr);
         }
 
-        // Each item gets a new copy of the prefab, and old copies are never destroyed here, only
-        // hidden by OnEnter. A count shows only for coin goods, e.g. "X50"; other goods show just
-        // their name.
+        // Each item gets a new copy of the prefab; OnEnter destroys the old copies. A count shows
+        // only for coin goods, e.g. "X50"; other goods show just their name.
         foreach (KeyValuePair<int, int> kvp in dic) {
             GameObject o = Instantiate (prefab, content, false);
             o.SetActive (true);
@@ -99,10 +98,11 @@ public class RewardedPanel : BasePanel {
         main.transform.localScale = Vector3.zero;
 
         LeanTween.scale (main, Vector3.one, 0.3f).setEaseOutBack ();
-        // Hides the template and all earlier reward rows. ShowRewarded2 runs after ShowPanel, so
-        // only the new rows it creates stay visible.
+        // Hides the template and destroys the earlier reward rows. ShowRewarded2 runs after
+        // ShowPanel, so only the new rows it creates stay visible.
         for (int i = 0; i < content.childCount; i++) {
             content.GetChild(i).gameObject.SetActive (false);
+            if (content.GetChild(i).gameObject != prefab) Destroy (content.GetChild(i).gameObject);
         }
     }
 

@@ -67,13 +67,13 @@ public class Score : MonoBehaviour {
         {
             Invoke("InvokeAddScore1", 1.5f);
         }
-        //2星
-        if (Section == 0.66f)
+        //2星: filled by the score, even when this gain reached the star before it
+        if (currentPrecent >= 0.33f)
         {
             Invoke("InvokeAddScore2", 1.5f);
         }
         //3星
-        if (Section == 1)
+        if (currentPrecent >= 0.66f)
         {
             Invoke("InvokeAddScore3", 1.5f);
         }
