@@ -95,7 +95,7 @@ public class GameController : MonoBehaviour
     private DateTime _currentDateTime;    //当前时间
     void Awake()
     {
-        // Any later copy is deactivated, so its other singletons never wake, and destroyed.
+        // Any later copy is deactivated, so its other singletons never wake, then destroyed.
         if (instance == null)
         {
             instance = this;

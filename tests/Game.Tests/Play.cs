@@ -131,7 +131,8 @@ static class Play
 
     /// <summary>
     /// A dew of that score and width on the player's leaf, touched by the player until eaten. The
-    /// leaf's spawner (a placeholder Dew's check adds) is set not to spawn: its Born() needs raycasts.
+    /// leaf's spawner (a placeholder Dew's check adds) is set to keep it and not to spawn: with no
+    /// raycast hits its Born() finds no spot.
     /// </summary>
     public static void EatDew(float score, float width = 1)
     {
