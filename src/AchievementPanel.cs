@@ -53,11 +53,11 @@ public class AchievementPanel : BasePanel
     /// </summary>
     private void Start()
     {
-        var screenHW = 1.7777778f;
+        var targetAspect = 1.7777778f;
         var winHW = (float)Screen.width / Screen.height;
-        if (winHW > screenHW)
+        if (winHW > targetAspect)
         {
-            transform.Find("Main").localScale = Vector3.one * 1 / (winHW / screenHW);
+            transform.Find("Main").localScale = Vector3.one * 1 / (winHW / targetAspect);
 
         }
     }

@@ -30,7 +30,7 @@ public class BasePanel : MonoBehaviour {
     /// <summary>
     /// 当前界面类型
     /// </summary>
-    WindowsType _thisptype = WindowsType.ParentPause;
+    WindowsType _thisWindowsType = WindowsType.ParentPause;
     /// <summary>
     /// Get当前界面的类型
     /// </summary>
@@ -38,11 +38,11 @@ public class BasePanel : MonoBehaviour {
     {
         get
         {
-            return _thisptype;
+            return _thisWindowsType;
         }
         set
         {
-            _thisptype = value;
+            _thisWindowsType = value;
         }
     }
 

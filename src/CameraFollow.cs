@@ -7,7 +7,7 @@ public class CameraFollow : MonoBehaviour
     public float smoothing = 0.05f;
     public Vector3 targetPos;
     public Transform targetTr;
-    Vector3 targetPos2;
+    Vector3 followPos;
     public Transform FollowTarget;
     Vector3 offest;
 
@@ -94,8 +94,8 @@ public class CameraFollow : MonoBehaviour
         // completes.
         if (isComplete && LevelController.instance.isLive && !isMoving)
         {
-            targetPos2 = FollowTarget.position + offest;
-            transform.position = new Vector3(Mathf.Clamp(Mathf.Lerp(transform.position.x, targetPos2.x, smoothing), XScreenMin, XScreenMax), Mathf.Clamp(Mathf.Lerp(transform.position.y, targetPos2.y, smoothing), YScreenMin, YScreenMax), transform.position.z); 
+            followPos = FollowTarget.position + offest;
+            transform.position = new Vector3(Mathf.Clamp(Mathf.Lerp(transform.position.x, followPos.x, smoothing), XScreenMin, XScreenMax), Mathf.Clamp(Mathf.Lerp(transform.position.y, followPos.y, smoothing), YScreenMin, YScreenMax), transform.position.z); 
         }
 
     }

@@ -38,11 +38,11 @@ public class CircleOrNo : MonoBehaviour {
     /// <summary>
     /// Exactly one of the three children is shown.
     /// </summary>
-    void SetActiveThis(bool value1, bool value2, bool value3)
+    void SetActiveThis(bool showReward, bool showNoReward, bool showLine)
     {
-        reward.SetActive(value1);
-        noReward.SetActive(value2);
-        line.SetActive(value3);
+        reward.SetActive(showReward);
+        noReward.SetActive(showNoReward);
+        line.SetActive(showLine);
     }
     public void SetIndex(int Index)
     {

@@ -139,7 +139,7 @@ public class DailyRewardPanel : BasePanel
 				lisDailyGrid[i].transform.Find("Button/Text").GetComponent<Text>().text = LanguageManager.GetWordByChinese("领取");
 				// The day number is copied into a local so each listener captures its own day
 				// rather than the loop variable.
-				int dayOffset = lis[i].dayNumber;
+				int dayNumber = lis[i].dayNumber;
 
 				lisDailyGrid[i].transform.Find("Button").GetComponent<Button>().interactable = true;
 				// Listeners are cleared first because this method runs on every Init call and
@@ -147,7 +147,7 @@ public class DailyRewardPanel : BasePanel
 				lisDailyGrid[i].transform.Find("Button").GetComponent<Button>().onClick.RemoveAllListeners();
 				lisDailyGrid[i].transform.Find("Button").GetComponent<Button>().onClick.AddListener(() =>
 				{
-					OnLingquButtonClick(dayOffset);
+					OnLingquButtonClick(dayNumber);
 				});
 			}
 			if (lis[i].isLingqu == 2)

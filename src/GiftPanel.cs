@@ -35,7 +35,7 @@ public class GiftPanel : BasePanel
     }
     private bool isInit = false;
     public Transform content;
-    GameObject prefab1; 
+    GameObject prefab; 
     public List<EveryGiftPrefab> lisGiftPrefab = new List<EveryGiftPrefab>();
     private void Start()
     {
@@ -54,9 +54,9 @@ public class GiftPanel : BasePanel
     /// </summary>
     void InitThisPanel()
     {
-        prefab1 = content.transform.Find("prefab").gameObject;
+        prefab = content.transform.Find("prefab").gameObject;
         // The template stays hidden, and each clone is activated after it is set up.
-        prefab1.SetActive(false);
+        prefab.SetActive(false);
 
         transform.Find("Main/Title").GetComponent<Text>().text = LanguageManager.GetWordByChinese("礼包");
           
@@ -64,7 +64,7 @@ public class GiftPanel : BasePanel
         // later.
         for (int i = 0; i < GiftController.lisGiftConfig.Count;++i)
         {
-            GameObject go = GameObject.Instantiate(prefab1, content);
+            GameObject go = GameObject.Instantiate(prefab, content);
             go.GetComponent<EveryGiftPrefab>().InitGiftConfig(GiftController.lisGiftConfig[i],transform);
             lisGiftPrefab.Add(go.GetComponent<EveryGiftPrefab>());
             go.SetActive(true);

@@ -5,7 +5,7 @@ public class Level27jiguan : MonoBehaviour {
 
 	Transform player;
 
-	bool tempBool1, tempBool2, tempBool3, tempBool4, tempBool5, tempBool6;
+	bool leaveJiguan1Played, jiguan1Played, leaveJiguan3Played, jiguan3Played, jiguan4Played, jiguan5Played;
 
 	public GameObject jiguan1Go, jiguan3Go, jiguan4Go, jiguan5Go;
 
@@ -31,30 +31,30 @@ public class Level27jiguan : MonoBehaviour {
 
 	void OnPlayerGoToNextLeaf(Transform nextLeaf, Transform preLeaf)
 	{
-		if (preLeaf && preLeaf.name == "jiguan1" && !tempBool1)
+		if (preLeaf && preLeaf.name == "jiguan1" && !leaveJiguan1Played)
 		{
 			LeaveJiGuan1Animation();
 		}
 
-		if (nextLeaf && nextLeaf.name == "jiguan1" && !tempBool2 && tempBool1)
+		if (nextLeaf && nextLeaf.name == "jiguan1" && !jiguan1Played && leaveJiguan1Played)
 		{
 			jiguan1Animation();
 		}
-		if (preLeaf && preLeaf.name == "jiguan3" && !tempBool3)
+		if (preLeaf && preLeaf.name == "jiguan3" && !leaveJiguan3Played)
 		{
 			LeaveJiGuan3Animation();
 		}
 
-		if (nextLeaf && nextLeaf.name == "jiguan3" && !tempBool4 && tempBool3)
+		if (nextLeaf && nextLeaf.name == "jiguan3" && !jiguan3Played && leaveJiguan3Played)
 		{
 			jiguan3Animation();
 		}
-		if (nextLeaf && nextLeaf.name == "jiguan4" && !tempBool5)
+		if (nextLeaf && nextLeaf.name == "jiguan4" && !jiguan4Played)
 		{
 			jiguan4Animation();
 		}
 
-		if (nextLeaf && nextLeaf.name == "jiguan5" && !tempBool6)
+		if (nextLeaf && nextLeaf.name == "jiguan5" && !jiguan5Played)
 		{
 			jiguan5Animation();
 		}
@@ -64,7 +64,7 @@ public class Level27jiguan : MonoBehaviour {
 	{
 		if (player.parent.name == "jiguan1")
 		{
-			if (!tempBool1)
+			if (!leaveJiguan1Played)
 			{
 				LeaveJiGuan1Animation();
 			}
@@ -76,7 +76,7 @@ public class Level27jiguan : MonoBehaviour {
 
 		if (player.parent.name == "jiguan3")
 		{
-			if (!tempBool3)
+			if (!leaveJiguan3Played)
 			{
 				LeaveJiGuan3Animation();
 			}
@@ -89,49 +89,49 @@ public class Level27jiguan : MonoBehaviour {
 
 	void LeaveJiGuan1Animation()
 	{
-		tempBool1 = true;
+		leaveJiguan1Played = true;
 		StartCoroutine(IEjiguanAnimation(jiguan1Go, new Vector3(7.76f, 5.19f, 0), new Vector3(5.27f, 5.62f, 0.8f), new Vector3(7.76f, 5.19f, 0.8f),jiguan1Animation));
 	}
 
 	void jiguan1Animation()
 	{
-		tempBool2 = true;
+		jiguan1Played = true;
 		StartCoroutine(IEjiguanAnimation(jiguan1Go, new Vector3(2.16f, 5.19f, 0.8f), new Vector3(1.13f, 5.58f, 0.2f), new Vector3(2.16f, 5.19f, 0.2f)));
 	}
 
 	void LeaveJiGuan3Animation()
 	{
-		tempBool3 = true;
+		leaveJiguan3Played = true;
 		StartCoroutine(IEjiguanAnimation(jiguan3Go, new Vector3(-2.42f, 2.78f, 0.3f), new Vector3(-2.58f, 0.93f, 0.9f), new Vector3(-2.42f, 2.78f, 0.9f), jiguan3Animation));
 	}
 
 	void jiguan3Animation()
 	{
-		tempBool4 = true;
+		jiguan3Played = true;
 		StartCoroutine(IEjiguanAnimation(jiguan3Go, new Vector3(-2.71f, -1.96f, 0.9f), new Vector3(-2.83f, -4.46f, 0.0f), new Vector3(-2.71f, -1.96f, 0f)));
 	}
 
 	void jiguan4Animation()
 	{
-		tempBool5 = true;
+		jiguan4Played = true;
 		StartCoroutine(IEjiguanAnimation(jiguan4Go, new Vector3(-10.12f, -5.59f, 0.2f), new Vector3(-11,-5.72f, 0.2f), new Vector3(-10.12f, -5.59f, 0.2f)));
 	}
 
 	void jiguan5Animation()
 	{
-		tempBool6 = true;
+		jiguan5Played = true;
 		StartCoroutine(IEjiguanAnimation(jiguan5Go, new Vector3(-13.72f, -1.02f, 0.3f), new Vector3(-13.34f, 2.1f, 0.3f), new Vector3(-13.72f, -1.02f, 0.3f)));
 	}
 
-	IEnumerator IEjiguanAnimation(GameObject jiguan, Vector3 one, Vector3 two, Vector3 three, System.Action lastMethod = null)
+	IEnumerator IEjiguanAnimation(GameObject jiguan, Vector3 firstTarget, Vector3 secondTarget, Vector3 secondStart, System.Action lastMethod = null)
 	{
-		float distance = Vector3.Distance(jiguan.transform.localPosition, one);
-		LeanTween.moveLocal(jiguan, one, distance / moveSpeed);
+		float distance = Vector3.Distance(jiguan.transform.localPosition, firstTarget);
+		LeanTween.moveLocal(jiguan, firstTarget, distance / moveSpeed);
 		yield return new WaitForSeconds(distance / moveSpeed);
 
-		jiguan.transform.localPosition = three;
-		float distance2 = Vector3.Distance(two, three);
-		LeanTween.moveLocal(jiguan, two, distance2 / moveSpeed);
+		jiguan.transform.localPosition = secondStart;
+		float distance2 = Vector3.Distance(secondTarget, secondStart);
+		LeanTween.moveLocal(jiguan, secondTarget, distance2 / moveSpeed);
 		yield return new WaitForSeconds(distance2 / moveSpeed);
 		if (player.parent.name == jiguan.name)
 		{

@@ -4,7 +4,7 @@ public class Level2jiguan : MonoBehaviour {
 
 	Transform player;
 
-	bool tempBool1;
+	bool isHintShown;
 
 	void OnEnable()
 	{
@@ -24,9 +24,9 @@ public class Level2jiguan : MonoBehaviour {
 
 	void OnPlayerGoToNextLeaf(Transform nextLeaf, Transform preLeaf)
 	{
-		if (nextLeaf.name == "jiguan1" && !tempBool1)
+		if (nextLeaf.name == "jiguan1" && !isHintShown)
 		{
-			tempBool1 = true;
+			isHintShown = true;
 			HintInLevelController.instance.ShowHintInLevel2();
 		
 		}

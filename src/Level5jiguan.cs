@@ -4,7 +4,7 @@ public class Level5jiguan : MonoBehaviour {
 
 	Transform player;
 
-	bool tempBool1;
+	bool isHintShown;
 
 	void OnEnable()
 	{
@@ -24,9 +24,9 @@ public class Level5jiguan : MonoBehaviour {
 
 	void OnPlayerGoToNextLeaf(Transform nextLeaf, Transform preLeaf)
 	{
-		if (nextLeaf.name == "jiguan1" && !tempBool1)
+		if (nextLeaf.name == "jiguan1" && !isHintShown)
 		{
-			tempBool1 = true;
+			isHintShown = true;
 			Invoke("IeDelayShow",2);
 		}
 

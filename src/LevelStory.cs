@@ -11,7 +11,7 @@ public class LevelStory : MonoBehaviour
     public static LevelStory instance;
 
     GameObject storyText;
-    GameObject story1;
+    GameObject currentCaption;
 
     void Awake() {
         instance = this;
@@ -69,36 +69,36 @@ public class LevelStory : MonoBehaviour
     /// is ever visible.
     /// </summary>
     void SetText(string value, bool isPlayWriteSound) {
-        if (story1) {
-            story1.SetActive(false);
+        if (currentCaption) {
+            currentCaption.SetActive(false);
         }
 
-        story1 = Instantiate(storyText, storyText.transform.position, Quaternion.identity);
-        story1.name = storyText.name;
-        story1.GetComponent<Text>().text = value;
-        story1.transform.SetParent(transform);
+        currentCaption = Instantiate(storyText, storyText.transform.position, Quaternion.identity);
+        currentCaption.name = storyText.name;
+        currentCaption.GetComponent<Text>().text = value;
+        currentCaption.transform.SetParent(transform);
         // The prefab's world position is reused as a local offset under this object, placing every
         // caption at the same spot on the canvas.
-        story1.transform.localPosition = storyText.transform.position;
-        story1.transform.localScale = Vector3.one;
-        story1.GetComponent<TypeWrite2>().SetContent();
-        story1.GetComponent<TypeWrite2>().isPlayWriteSound = isPlayWriteSound;
-        story1.AddComponent<StoryTextDestory>();
+        currentCaption.transform.localPosition = storyText.transform.position;
+        currentCaption.transform.localScale = Vector3.one;
+        currentCaption.GetComponent<TypeWrite2>().SetContent();
+        currentCaption.GetComponent<TypeWrite2>().isPlayWriteSound = isPlayWriteSound;
+        currentCaption.AddComponent<StoryTextDestory>();
     }
 
     void SetText(string value) {
-        if (story1) {
-            story1.SetActive(false);
+        if (currentCaption) {
+            currentCaption.SetActive(false);
         }
 
-        story1 = Instantiate(storyText, storyText.transform.position, Quaternion.identity);
-        story1.name = storyText.name;
-        story1.GetComponent<Text>().text = value;
-        story1.transform.SetParent(transform);
-        story1.transform.localPosition = storyText.transform.position;
-        story1.transform.localScale = Vector3.one;
-        story1.GetComponent<TypeWrite2>().SetContent();
-        story1.AddComponent<StoryTextDestory>();
+        currentCaption = Instantiate(storyText, storyText.transform.position, Quaternion.identity);
+        currentCaption.name = storyText.name;
+        currentCaption.GetComponent<Text>().text = value;
+        currentCaption.transform.SetParent(transform);
+        currentCaption.transform.localPosition = storyText.transform.position;
+        currentCaption.transform.localScale = Vector3.one;
+        currentCaption.GetComponent<TypeWrite2>().SetContent();
+        currentCaption.AddComponent<StoryTextDestory>();
     }
 
     IEnumerator Story1() {

@@ -200,7 +200,7 @@ public class MenuPanel : BasePanel
     {
         AudioControler.instance.PlaySound("UI点击1");
         ConfirmPanel pnl = (ConfirmPanel)UIManager.Instance.ShowPanel(UIPanelType.ConfirmPanel);
-        pnl.ShowConfirm("提示", "每天前两次分享可以免费领取复活道具", OnShareButtonClick2, "分享", "取消", null, "分享成功后请点击返回游戏，否则将无法获得奖励和累积成就");
+        pnl.ShowConfirm("提示", "每天前两次分享可以免费领取复活道具", OnShareConfirmed, "分享", "取消", null, "分享成功后请点击返回游戏，否则将无法获得奖励和累积成就");
         // Only non-Simplified-Chinese systems ask for Facebook authorization, and only while no
         // value has been stored.
         if (LanguageManager.currentSystemLanguage != SystemLanguage.ChineseSimplified)
@@ -212,7 +212,7 @@ public class MenuPanel : BasePanel
         }
     }
 
-    private void OnShareButtonClick2()
+    private void OnShareConfirmed()
     {
         UIManager.Instance.HidePanel(UIPanelType.ConfirmPanel, null);
         ShareContent content = new ShareContent();

@@ -66,9 +66,9 @@ public class PlayerController : BaseController
 		}
 	}
 
-	public void SetTuoWei(int currentSkinIndex)
+	public void SetTuoWei(int tuoWeiIndex)
 	{
-		if (currentSkinIndex == 1)
+		if (tuoWeiIndex == 1)
 		{
 			playerTr.Find("tuowei1").gameObject.SetActive(true);
 			playerTr.Find("caihong").gameObject.SetActive(false);
@@ -77,7 +77,7 @@ public class PlayerController : BaseController
 
 
 		}
-		else if (currentSkinIndex == 2)
+		else if (tuoWeiIndex == 2)
 		{
 			
 			playerTr.Find("tuowei1").gameObject.SetActive(false);

@@ -70,17 +70,17 @@ public class PlayerMove : MonoBehaviour {
     public void ClampScale() {
         // Limits are divided by the parent's scale so the world size stays between 0.2 and 0.5
         // (0.1 to 0.6 on shrink levels), e.g. a parent at 2 allows a local scale of 0.1 to 0.25.
-        float level1Min = 0.2f / transform.parent.localScale.x;
-        float level1Max = 0.5f / transform.parent.localScale.x;
+        float minScale = 0.2f / transform.parent.localScale.x;
+        float maxScale = 0.5f / transform.parent.localScale.x;
         if (LevelController.instance.isShrinkLevel) {
-            level1Min = 0.1f / transform.parent.localScale.x;
-            level1Max = 0.6f / transform.parent.localScale.x;
+            minScale = 0.1f / transform.parent.localScale.x;
+            maxScale = 0.6f / transform.parent.localScale.x;
         }
 
         transform.localScale = new Vector3(
-            Mathf.Clamp(transform.localScale.x, level1Min, level1Max),
-            Mathf.Clamp(transform.localScale.y, level1Min, level1Max),
-            Mathf.Clamp(transform.localScale.z, level1Min, level1Max));
+            Mathf.Clamp(transform.localScale.x, minScale, maxScale),
+            Mathf.Clamp(transform.localScale.y, minScale, maxScale),
+            Mathf.Clamp(transform.localScale.z, minScale, maxScale));
 
         // While the tuowei1 trail is active, the rainbow widths are left unchanged.
         if (transform.Find("tuowei1").gameObject.activeInHierarchy) {

@@ -108,11 +108,9 @@ public class RandomBornDew : MonoBehaviour
         int tries = 0;
         do
         {
-            // X is drawn from the bounds' width and Y from its height, though the variable names
-            // are swapped.
-            float psitionY = UnityEngine.Random.Range(-GetComponent<Renderer>().bounds.size.x / 2, GetComponent<Renderer>().bounds.size.x / 2);
-            float postionX = UnityEngine.Random.Range(-GetComponent<Renderer>().bounds.size.y / 2, GetComponent<Renderer>().bounds.size.y / 2);
-            go.transform.localPosition = new Vector3(psitionY, postionX, -0.01f);
+            float positionX = UnityEngine.Random.Range(-GetComponent<Renderer>().bounds.size.x / 2, GetComponent<Renderer>().bounds.size.x / 2);
+            float positionY = UnityEngine.Random.Range(-GetComponent<Renderer>().bounds.size.y / 2, GetComponent<Renderer>().bounds.size.y / 2);
+            go.transform.localPosition = new Vector3(positionX, positionY, -0.01f);
             // Its own collider is disabled so the droplet raycast doesn't hit itself.
             go.transform.GetComponent<CircleCollider2D>().enabled = false;
 

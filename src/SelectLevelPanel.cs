@@ -90,7 +90,7 @@ public class SelectLevelPanel : BasePanel
         // used as page targets.
         float interVal = 1f / (pageCount - 1);
         float currentValue = 0f;
-        GameObject page = pointArray.Find("prefab").gameObject;
+        GameObject pointPrefab = pointArray.Find("prefab").gameObject;
         for (int i = 0; i <= pageCount; i++)
         {
             ScrollBallValue.Add(currentValue);
@@ -98,29 +98,29 @@ public class SelectLevelPanel : BasePanel
         }
         for (int i = 0; i < pageCount; i++)
         {
-            GameObject go = GameObject.Instantiate(page);
+            GameObject go = GameObject.Instantiate(pointPrefab);
             go.transform.SetParent(pointArray);
             go.transform.localScale = Vector3.one;
             go.SetActive(true);
             // Copies i so each dot's lambda keeps its own page. Capturing i itself would give
             // every dot the loop's final value.
-            int temp = i;
+            int pageIndex = i;
 
             go.GetComponent<Button>().onClick.AddListener(() =>
             {
-                SetPage(temp);
+                SetPage(pageIndex);
             });
             lisPointTr.Add(go.transform);
         }
         // Each page is 1280 wide, so 3 pages make the content 3840 wide.
         content.GetComponent<RectTransform>().sizeDelta = new Vector2(1280 * pageCount, content.GetComponent<RectTransform>().sizeDelta.y);
 
-        GameObject buttonPre = content.Find("prefab").gameObject;
+        GameObject pagePrefab = content.Find("prefab").gameObject;
         // The template stays inactive so only its clones show. Clones are activated one by one.
-        buttonPre.SetActive(false);
+        pagePrefab.SetActive(false);
         for (int i = 1; i <= pageCount; i++)
         {
-            GameObject go = GameObject.Instantiate(buttonPre);
+            GameObject go = GameObject.Instantiate(pagePrefab);
             go.transform.SetParent(content);
             go.transform.localScale = Vector3.one;
             go.SetActive(true);

@@ -9,7 +9,7 @@ using DG.Tweening;
 public class SkillImage : MonoBehaviour {
 
 	Image filled;
-	Image filled2;
+	Image coldFilled;
 
 	bool isStart = false;
     bool isStartSkillCold = false;
@@ -34,8 +34,8 @@ public class SkillImage : MonoBehaviour {
 		filled = GameObject.Find ("SkillCanvas").transform.Find ("Filled").GetComponent<Image> ();
 		filled.gameObject.SetActive (false);
 
-		filled2 = transform.Find ("SkillFilled").GetComponent<Image> ();
-		filled2.gameObject.SetActive (false);
+		coldFilled = transform.Find ("SkillFilled").GetComponent<Image> ();
+		coldFilled.gameObject.SetActive (false);
 
 		SkillColdText = transform.Find ("Text").GetComponent<Text> ();
 		SkillColdText.text = string.Empty;
@@ -100,7 +100,7 @@ public class SkillImage : MonoBehaviour {
             skillCold -= Time.deltaTime;
             // Ring and counter both go from full to zero over preSkillCold seconds; the text shows
             // rounded seconds.
-            filled2.fillAmount -= Time.deltaTime / preSkillCold;
+            coldFilled.fillAmount -= Time.deltaTime / preSkillCold;
             SkillColdText.text = Mathf.RoundToInt(skillCold)+string.Empty;
 			if (skillCold <= 0)
 			{
@@ -116,8 +116,8 @@ public class SkillImage : MonoBehaviour {
         filled.gameObject.SetActive (false);
         isStart = false;
         filled.gameObject.SetActive (false);
-        filled2.gameObject.SetActive (true);
-        filled2.fillAmount = 1;
+        coldFilled.gameObject.SetActive (true);
+        coldFilled.fillAmount = 1;
 
         isStartSkillCold = true;
 	}
@@ -127,10 +127,10 @@ public class SkillImage : MonoBehaviour {
 		skillCold = preSkillCold;
 
 
-        filled2.gameObject.SetActive (false);
+        coldFilled.gameObject.SetActive (false);
         isStartSkillCold = false;
 		SkillColdText.text = string.Empty;
-        filled2.transform.parent.Find ("Particle System").GetComponent<ParticleSystem> ().Play (true);
+        coldFilled.transform.parent.Find ("Particle System").GetComponent<ParticleSystem> ().Play (true);
 		 AudioControler.instance.PlaySound ("SkillFinish");
         GetComponent<Button>().interactable = true;
     }

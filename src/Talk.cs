@@ -18,7 +18,7 @@ public class Talk : MonoBehaviour
     public bool startTalk;
     public bool endTalk;
     float timer;
-    float timer2;
+    float tapTimer;
 
     void Awake()
     {
@@ -127,7 +127,7 @@ public class Talk : MonoBehaviour
     {
         if (startTalk)
         {
-            timer2 += Time.deltaTime;
+            tapTimer += Time.deltaTime;
             timer += Time.deltaTime;
 
             if (timer >= 5)
@@ -135,12 +135,12 @@ public class Talk : MonoBehaviour
             }
             if (Input.GetMouseButtonDown(0))
             {
-                // Taps less than 0.5 seconds apart are ignored so pages are not skipped; timer2
+                // Taps less than 0.5 seconds apart are ignored so pages are not skipped; tapTimer
                 // only resets on an accepted tap.
-                if (timer2 >= 0.5f)
+                if (tapTimer >= 0.5f)
                 {
                     NextTalk();
-                    timer2 = 0;
+                    tapTimer = 0;
                 }
             }
         }

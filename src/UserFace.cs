@@ -28,10 +28,10 @@ public class UserFace : MonoBehaviour
     {
         // Reached through its level because GameObject.Find only returns active objects and the
         // hidden level is inactive until entered.
-        GameObject hideLevel1 = GameObject.Find("2DGame/LevelPrefabs13").transform.Find("HideLevel2").gameObject;
-        hideLevel1.gameObject.SetActive(true);
+        GameObject hideLevel2 = GameObject.Find("2DGame/LevelPrefabs13").transform.Find("HideLevel2").gameObject;
+        hideLevel2.gameObject.SetActive(true);
         Transform player = LevelController.instance.PlayerTr;
-        GameObject camera1 = hideLevel1.transform.Find("HideLevel2Camera").gameObject;
+        GameObject hideLevelCamera = hideLevel2.transform.Find("HideLevel2Camera").gameObject;
         GameObject black = GameObject.Find("Canvas").transform.Find("Black").gameObject;
 
         black.transform.Find("Text").GetComponent<Text>().text = LanguageManager.GetWordByChinese("隐藏关");
@@ -40,10 +40,10 @@ public class UserFace : MonoBehaviour
         // hidden.
         LeanTween.alphaCanvas(black.GetComponent<CanvasGroup>(), 1, 1).setOnComplete(() => {
 
-            camera1.SetActive(true);
+            hideLevelCamera.SetActive(true);
 
             Camera.main.gameObject.SetActive(false);
-            player.SetParent(hideLevel1.transform.Find("荷叶8"));
+            player.SetParent(hideLevel2.transform.Find("荷叶8"));
             player.localPosition = new Vector3(0, 0, -1);
         });
         // Covers the 1 second fade in plus 1 second on full black.
@@ -54,9 +54,9 @@ public class UserFace : MonoBehaviour
 
         yield return new WaitForSeconds(1);
         // Camera follow and movement start only after the fade out has finished.
-        camera1.GetComponent<HideLevel2Camera>().enabled = true;
+        hideLevelCamera.GetComponent<HideLevel2Camera>().enabled = true;
 
-        camera1.GetComponent<HideLevel2Camera>().followTarget = player;
+        hideLevelCamera.GetComponent<HideLevel2Camera>().followTarget = player;
         LevelController.instance.CanMove = true;
         GameObject mainPanel = UIManager.Instance.GetPanelGameObject(UIPanelType.MainPanel);
         // The skill is disabled inside the hidden level; hideLevel2JumpTo turns it back on.
@@ -71,9 +71,9 @@ public class UserFace : MonoBehaviour
     }
     IEnumerator hideLevel2JumpTo()
     {
-        GameObject hideLevel1 = GameObject.Find("2DGame/LevelPrefabs13/HideLevel2");
+        GameObject hideLevel2 = GameObject.Find("2DGame/LevelPrefabs13/HideLevel2");
         Transform player = LevelController.instance.PlayerTr;
-        GameObject camera1 = hideLevel1.transform.Find("HideLevel2Camera").gameObject;
+        GameObject hideLevelCamera = hideLevel2.transform.Find("HideLevel2Camera").gameObject;
         GameObject black = GameObject.Find("Canvas").transform.Find("Black").gameObject;
         // Hides the label child so the return trip shows plain black.
         black.transform.GetChild(0).gameObject.SetActive(false);
@@ -83,7 +83,7 @@ public class UserFace : MonoBehaviour
             // Reached through CameraArray because GameObject.Find only returns active objects and
             // this camera is inactive here.
             GameObject.Find("CameraArray").transform.Find("Main Camera").gameObject.SetActive(true);
-            camera1.SetActive(false);
+            hideLevelCamera.SetActive(false);
 
             player.SetParent(GameObject.Find("2DGame/LevelPrefabs13/LotusLeaf/荷叶8 (1)").transform);
             player.localPosition = new Vector3(0, -0.83f, -1);
@@ -97,7 +97,7 @@ public class UserFace : MonoBehaviour
         LevelController.instance.CanMove = true;
         GameObject mainPanel = UIManager.Instance.GetPanelGameObject(UIPanelType.MainPanel);
         mainPanel.transform.Find("IconPanel/SkillButton").GetComponent<Button>().interactable = true;
-        hideLevel1.SetActive(false);
+        hideLevel2.SetActive(false);
     }
 
 }
