@@ -124,12 +124,12 @@ public class AchievementPanel : BasePanel
             if (i == index)
             {
                 lisBiaoQian[i].GetComponent<Image>().sprite = xuanzhong;
-                lisArea[i].gameObject.SetActive(true);
+                lisArea[i].SetActive(true);
             }
             else
             {
                 lisBiaoQian[i].GetComponent<Image>().sprite = weixuanzhong;
-                lisArea[i].gameObject.SetActive(false);
+                lisArea[i].SetActive(false);
             }
         }
     }

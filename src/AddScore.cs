@@ -12,7 +12,7 @@ public class AddScore : MonoBehaviour
     {
         // Each call spawns a popup at local (66,50) that rises to y 80 over 1 s; it is not
         // destroyed here.
-        GameObject goScoreText = Instantiate(Resources.Load("PublicPrefabs/ScoreText") as GameObject) as GameObject;
+        GameObject goScoreText = Instantiate(Resources.Load("PublicPrefabs/ScoreText") as GameObject);
         goScoreText.transform.SetParent(transform);
         goScoreText.transform.localScale = Vector3.one;
         goScoreText.transform.localPosition = new Vector3(66, 50, 0);

@@ -26,7 +26,7 @@ public class AllLevel : MonoBehaviour {
                 HaveLightButton = item.gameObject;
             }
             //添加点击事件
-            item.GetComponent<Button>().onClick.AddListener(() => {
+            item.onClick.AddListener(() => {
                 //点击到谁谁放大
                 go.GetComponent<LevelBroad>().SetBgBroad();
                 //如果不是同一个按钮 还原上一个按钮

@@ -8,7 +8,7 @@ public class BloomAnimation : MonoBehaviour
     {
          // Needs a child named BloomLight under LevelController.
          bloomLight = LevelController.instance.transform.Find("BloomLight").gameObject ;
-         bloomLight.gameObject.SetActive(true);
+         bloomLight.SetActive(true);
          bloomLight.transform.position = new Vector3(transform.position.x, transform.position.y, 0);
          // Turns 40 degrees every 0.3 s, about 133 degrees per second; each tween lasts as long as
          // the interval.

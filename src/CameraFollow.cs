@@ -34,7 +34,7 @@ public class CameraFollow : MonoBehaviour
         // Needs Canvas/UserFace/CountDownTime in the scene.
         countDownTime = GameObject.Find("Canvas/UserFace/CountDownTime").GetComponent<Text>();
 
-        mainCamera=((Camera)GetComponent<Camera>());
+        mainCamera=GetComponent<Camera>();
        
         // Only x and y of this offset matter; the camera keeps its own z.
         offest = new Vector3(0, 0, -45);

@@ -30,10 +30,8 @@ public class Dew : MonoBehaviour
 	/// </summary>
 	/// <returns>The player scale.</returns>
 	Vector3 GetPlayerScale(){
-		Vector3 vec ;
-		float a = playerTr.localScale.x*playerTr.parent.localScale.x;
-		vec = new Vector3(a,a,a);
-		return vec;
+		float worldScale = playerTr.localScale.x*playerTr.parent.localScale.x;
+		return new Vector3(worldScale,worldScale,worldScale);
 	}
     void OnTriggerEnter2D(Collider2D other)
     {
@@ -98,7 +96,7 @@ public class Dew : MonoBehaviour
                     // Subtracting half the screen size makes the screen point relative to the
                     // screen centre.
                     lightGo.transform.localPosition =
-                        Camera.main.WorldToScreenPoint(playerTr.transform.position) - new Vector3(Screen.width / 2.0f, Screen.height / 2.0f, 0);
+                        Camera.main.WorldToScreenPoint(playerTr.position) - new Vector3(Screen.width / 2.0f, Screen.height / 2.0f, 0);
 
                     GameObject mainPanel = UIManager.Instance.GetPanelGameObject(UIPanelType.MainPanel);   
                     LeanTween.move(lightGo, mainPanel.transform.Find("Main/Score").position + new Vector3(12, 7, 0), 1.5f).setOnComplete(() => {

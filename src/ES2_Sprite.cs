@@ -21,7 +21,7 @@ public sealed class ES2_Sprite : ES2Type
 		float pivoty = (-_data.bounds.center.y/_data.bounds.extents.y)/2 + 0.5f;
 		writer.Write(new UnityEngine.Vector2(pivotx,pivoty));
 		// Pixels per unit, e.g. a 100-pixel-wide texture rect spanning 1 world unit gives 100.
-		writer.Write((float)_data.textureRect.width/_data.bounds.size.x);
+		writer.Write(_data.textureRect.width/_data.bounds.size.x);
 		writer.Write(_data.name);
 	}
 	

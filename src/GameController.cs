@@ -157,7 +157,7 @@ public class GameController : MonoBehaviour
         string url = "http://" + GameTools.timeServerHost + "/WebService1.asmx/GetDateTime";
         //http请求获取当前时间字符串
         StartCoroutine(GameTools.HttpGet(url, (WWW www) => {
-            Debug.Log(www.text.ToString());
+            Debug.Log(www.text);
             try
             {
                 // The server's text is parsed the same way on every device culture. Any failure,

@@ -54,7 +54,7 @@ public class GiftPanel : BasePanel
     /// </summary>
     void InitThisPanel()
     {
-        prefab = content.transform.Find("prefab").gameObject;
+        prefab = content.Find("prefab").gameObject;
         // The template stays hidden, and each clone is activated after it is set up.
         prefab.SetActive(false);
 

@@ -170,9 +170,9 @@ public class HintBg : MonoBehaviour
 
         yield return new WaitForSeconds(4f);
         // Starts once the 4s move has finished.
-        LeanTween.scale(playerHint.gameObject, Vector3.one * 0.2f, 0.5f).setOnComplete(() =>
+        LeanTween.scale(playerHint, Vector3.one * 0.2f, 0.5f).setOnComplete(() =>
         {
-            LeanTween.alpha(playerHint.gameObject, 0f, 0.3f);
+            LeanTween.alpha(playerHint, 0f, 0.3f);
         });
         LeanTween.scale(GameObject.Find("AllHintLevel/HintLevel2/LotusLeaf/荷叶Finish/水"), Vector3.one * 0.9f, 0.8f);
 

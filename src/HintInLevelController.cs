@@ -151,7 +151,7 @@ public class HintInLevelController : BaseController
         {
             hint.transform.Find("dierbu/Text").GetComponent<Text>().fontSize = 35;
         }
-        hint.gameObject.SetActive(true);
+        hint.SetActive(true);
         // Alpha is reset to 0 before the 0.3 second fade so each showing starts invisible.
         hint.GetComponent<CanvasGroup>().alpha = 0;
         LeanTween.alphaCanvas(hint.GetComponent<CanvasGroup>(), 1, 0.3f);
@@ -196,7 +196,7 @@ public class HintInLevelController : BaseController
         {
             hint.transform.Find("diyibu/Text").GetComponent<Text>().fontSize = 35;
         }
-        hint.gameObject.SetActive(true);
+        hint.SetActive(true);
         hint.GetComponent<CanvasGroup>().alpha = 0;
         LeanTween.alphaCanvas(hint.GetComponent<CanvasGroup>(), 1, 0.3f);
         hint.transform.Find("diyibu").gameObject.SetActive(true);
@@ -231,7 +231,7 @@ public class HintInLevelController : BaseController
         {
             hint.transform.Find("diyibu/Text").GetComponent<Text>().fontSize = 35;
         }
-        hint.gameObject.SetActive(true);
+        hint.SetActive(true);
         hint.GetComponent<CanvasGroup>().alpha = 0;
         LeanTween.alphaCanvas(hint.GetComponent<CanvasGroup>(), 1, 0.3f);
         hint.transform.Find("diyibu").gameObject.SetActive(true);

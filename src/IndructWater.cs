@@ -29,7 +29,7 @@ public class IndructWater : MonoBehaviour {
 				Destroy (this.gameObject);	
 			}
 			this.transform.localScale *= 0.9f;
-			PlayerTr.transform.localScale += Vector3.one * 0.01f;
+			PlayerTr.localScale += Vector3.one * 0.01f;
 		}
 	}
 

@@ -46,13 +46,7 @@ public class IntroductionController : BaseController
     /// </summary>
     public IntroductionController()
     {
-        List<int> lisTemp = new List<int>();
-        lisTemp.Add(2);
-        lisTemp.Add(3);
-        lisTemp.Add(4);
-        lisTemp.Add(5);
-        lisTemp.Add(14);
-        lisHintLevelArray = lisTemp;
+        lisHintLevelArray = new List<int> { 2, 3, 4, 5, 14 };
     }
 
     /// <summary>

@@ -27,7 +27,7 @@ public class LeafFlower : MonoBehaviour
                 GameObject mainPanel = UIManager.Instance.GetPanelGameObject(UIPanelType.MainPanel);
                 // The 5-point score bonus is added only when the flight finishes, not at the
                 // moment of contact.
-                LeanTween.move(lightGo, mainPanel.transform.Find("Main/Score").transform.position + new Vector3(12f, 7f, 0f), 1.5f).setOnComplete(() =>
+                LeanTween.move(lightGo, mainPanel.transform.Find("Main/Score").position + new Vector3(12f, 7f, 0f), 1.5f).setOnComplete(() =>
                 {
                     LevelController.instance.DestroyGo(lightGo);
                     LevelController.instance.AddPrecent(5f);

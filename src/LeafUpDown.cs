@@ -94,7 +94,7 @@ public class LeafUpDown : MonoBehaviour
             // Puts all three leaves back to the z values stored in Start.
             Previousgo.transform.localPosition = new Vector3(Previousgo.transform.localPosition.x, Previousgo.transform.localPosition.y, PreviousgoPosZ);
             Nextgo.transform.localPosition = new Vector3(Nextgo.transform.localPosition.x, Nextgo.transform.localPosition.y, NextgoPosZ);
-            transform.localPosition = new Vector3(transform.localPosition.x, transform.localPosition.y, TransPosZ);;
+            transform.localPosition = new Vector3(transform.localPosition.x, transform.localPosition.y, TransPosZ);
         }
     }
     public void HintAnimation()

@@ -25,8 +25,7 @@ public class LevelMaker : MonoBehaviour
             ConfirmPanel confirmPanel = (ConfirmPanel)UIManager.Instance.ShowPanel(UIPanelType.ConfirmPanel);
             confirmPanel.ShowConfirm(LanguageManager.GetWordByChinese("提示"), "正在设计关卡中", () =>
             {
-                string str = "AllLevel";
-                GameController.instance.LoadingScene(str);
+                GameController.instance.LoadingScene("AllLevel");
             }, "确定", "取消", null, string.Empty);
         }
         else

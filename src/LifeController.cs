@@ -81,8 +81,8 @@ public class LifeController : MonoBehaviour
         {
             // Adds one life plus one for every full period past the deadline. For example, 1300
             // seconds late with a 1200-second period gives 1300/1200+1 = 2 lives, capped at 5.
-            AddRestLife((int)span / timer + 1);
-            restTimer = timer - ((int)span % timer);
+            AddRestLife(span / timer + 1);
+            restTimer = timer - (span % timer);
             if(GameTemp.instance.Life < 5)
             {
                 GameTools.MyDebug(this, "add life");

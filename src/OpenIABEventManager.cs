@@ -27,7 +27,7 @@ public class OpenIABEventManager : MonoBehaviour
 		unLock.onClick.AddListener(()=>{ButtonBuy();});
 		if (PP.LevelUnLock == 2)
 		{
-			unLockLevel.gameObject.SetActive(true);
+			unLockLevel.SetActive(true);
 		}
 	}
 
@@ -45,7 +45,7 @@ public class OpenIABEventManager : MonoBehaviour
 				Init();
 				init = true;
 			}
-			int value = currActivity.Call<int>("ButtonBuy", "6.00", "购买完整版");
+			currActivity.Call<int>("ButtonBuy", "6.00", "购买完整版");
 		}
 		else if (Application.platform == RuntimePlatform.WindowsEditor || Application.platform == RuntimePlatform.OSXEditor)
 		{
@@ -70,7 +70,7 @@ public class OpenIABEventManager : MonoBehaviour
 		Debug.Log("支付成功「――――――――――――――――――――――――――――――――――――――――――――――――――――――――」");
 		PP.LevelUnLock = 3;
 
-		unLockLevel.gameObject.SetActive(false);
+		unLockLevel.SetActive(false);
 
 	}
 
@@ -81,7 +81,7 @@ public class OpenIABEventManager : MonoBehaviour
 		Debug.Log("恢复购买成功「――――――――――――――――――――――――――――――――――――――――――――――――――――――――」");
 
 		PP.LevelUnLock = 3;
-		unLockLevel.gameObject.SetActive(false);
+		unLockLevel.SetActive(false);
 
 	}
 

@@ -41,11 +41,9 @@ public class PlayerController : BaseController
 
 		beginAnimationGo = go.transform.Find("PlayerBegin").gameObject;
 
-		int currentSkinIndex = GameTemp.instance.CurrentSkinUse;
-		SetSkin(currentSkinIndex);
+		SetSkin(GameTemp.instance.CurrentSkinUse);
 
-		int currentTuoweiUse = GameTemp.instance.CurrentTuoWeiUse;
-		SetTuoWei(currentTuoweiUse);
+		SetTuoWei(GameTemp.instance.CurrentTuoWeiUse);
 		PlayerMove._instance.G_fMoveSpeed = 100+100*GameTemp.instance.Sensitivity;
 	}
 

@@ -44,17 +44,17 @@ public class Score : MonoBehaviour {
     {
         // Each star covers a third of the range, so times 3.33 maps it to 0..1; e.g. 0.2 gives a
         // fill of 0.666.
-        OneStarImage[0].GetComponent<Image>().fillAmount = currentPrecent*3.33f;
+        OneStarImage[0].fillAmount = currentPrecent*3.33f;
     }
     void InvokeAddScore2()
     {
-        TwoStarImage[0].GetComponent<Image>().fillAmount = ( currentPrecent-0.33f)*3.33f;
-         TwoStarImage[1].GetComponent<Image>().fillAmount = (currentPrecent - 0.33f) * 3.33f;
+        TwoStarImage[0].fillAmount = ( currentPrecent-0.33f)*3.33f;
+         TwoStarImage[1].fillAmount = (currentPrecent - 0.33f) * 3.33f;
     }
     void InvokeAddScore3()
     {
-        ThreeStarImage[0].GetComponent<Image>().fillAmount = (currentPrecent - 0.66f) * 3.33f;
-         ThreeStarImage[1].GetComponent<Image>().fillAmount = (currentPrecent - 0.66f) * 3.33f;
+        ThreeStarImage[0].fillAmount = (currentPrecent - 0.66f) * 3.33f;
+         ThreeStarImage[1].fillAmount = (currentPrecent - 0.66f) * 3.33f;
     }
 
 	public void AddPrecent(float  Score)

@@ -285,8 +285,8 @@ public class SettingPanel : BasePanel
 
         // Sliders are filled from the stored values. Any listener on onValueChanged runs when the
         // value differs.
-        volumeSlide.GetComponent<Slider>().value = GameTemp.instance.Volume;
-        sensitivitySlider.GetComponent<Slider>().value = GameTemp.instance.Sensitivity;
+        volumeSlide.value = GameTemp.instance.Volume;
+        sensitivitySlider.value = GameTemp.instance.Sensitivity;
     }
 
     public override void OnPause()

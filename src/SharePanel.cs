@@ -23,7 +23,7 @@ public class SharePanel : BasePanel
         // Same wide-screen rule as the level picker, here applied to Main. For example, an aspect
         // of 2.0 scales it to about 0.89.
         const float defaultRatio = 1280.0f / 720.0f; // or // 1.77777f (= 16/9)
-        float windowaspect = (float)Screen.width / (float)Screen.height;
+        float windowaspect = (float)Screen.width / Screen.height;
         if (windowaspect > defaultRatio)
         {
             transform.Find("Main").localScale = Vector3.one * 1.0f / (windowaspect / defaultRatio);

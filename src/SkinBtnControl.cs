@@ -117,7 +117,7 @@ public class SkinBtnControl : MonoBehaviour {
            
             if (currentThreeStarCount == needThreeStarList[i]&&PlayerPrefs.GetInt("HintReward",3)== needThreeStarList[i])
             {
-                GameObject go=Instantiate(Resources.Load<GameObject>("PublicPrefabs/RewardHint"));
+                Instantiate(Resources.Load<GameObject>("PublicPrefabs/RewardHint"));
             }
         }
     }

@@ -154,7 +154,7 @@ public class Talk : MonoBehaviour
         if (LevelController.instance.playingLevel == 1 && currentNum == 3 && currentArrayNum == 1)
         {
 			LevelController.instance.PlayerTr.SetParent (GameObject.Find ("2DGame/LevelPrefabs" + LevelController.instance.playingLevel + "/LotusLeaf").transform.GetChild (0));
-			LevelController.instance.PlayerTr.transform.localPosition = new Vector3 (0, 0, -1);
+			LevelController.instance.PlayerTr.localPosition = new Vector3 (0, 0, -1);
 
 			GameObject.FindWithTag ("Finish").GetComponent<CircleCollider2D> ().enabled = true;
         }

@@ -29,7 +29,7 @@ public class UserFace : MonoBehaviour
         // Reached through its level because GameObject.Find only returns active objects and the
         // hidden level is inactive until entered.
         GameObject hideLevel2 = GameObject.Find("2DGame/LevelPrefabs13").transform.Find("HideLevel2").gameObject;
-        hideLevel2.gameObject.SetActive(true);
+        hideLevel2.SetActive(true);
         Transform player = LevelController.instance.PlayerTr;
         GameObject hideLevelCamera = hideLevel2.transform.Find("HideLevel2Camera").gameObject;
         GameObject black = GameObject.Find("Canvas").transform.Find("Black").gameObject;

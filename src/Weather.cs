@@ -120,7 +120,7 @@ public class Weather : MonoBehaviour {
         LeanTween.moveLocalX(cloud1, -918, 1.5f);
         LeanTween.moveLocalX(cloud2, 918, 1.5f);
 
-        weatherBg.gameObject.SetActive(true);
+        weatherBg.SetActive(true);
         // The background is shown first and then faded out over 1.25 seconds.
         LeanTween.alpha(weatherBg.GetComponent<RectTransform>(), 0f, 1.25f);
 

@@ -118,8 +118,6 @@ namespace ObtaLor
             Debug.LogError("开始漏单处理CheckOrderList！");
             SendMessageToAndroid("CheckOrderList");
         }
-
-        private static System.Action<WWW> ii;
     }
 
     /// <summary>
