@@ -57,7 +57,7 @@ public class ADManager : MonoBehaviour
             return;
         }
         // 激励视频交给SDK：类型1（全屏广告为2），成功后才回调
-        JalreRiaSdk.instance.GetControllerById(3).ToController<JalreRiaSdkADController>().ShowAD(1, OnViedoPlaySuccess, OnWatchViedoFailed);
+        JalreRiaSdk.instance.GetControllerById((int)OpCode.RequestAD).ToController<JalreRiaSdkADController>().ShowAD(1, OnViedoPlaySuccess, OnWatchViedoFailed);
     }
 
 	public void ShowFullScreen(AdType adType,System.Action OnWatchViedoSucceed,System.Action OnWatchViedoFailed = null)
@@ -83,7 +83,7 @@ public class ADManager : MonoBehaviour
 			}
 			return;
 		}
-		JalreRiaSdk.instance.GetControllerById(3).ToController<JalreRiaSdkADController>().ShowAD(2, OnWatchViedoSucceed,OnWatchViedoFailed);
+		JalreRiaSdk.instance.GetControllerById((int)OpCode.RequestAD).ToController<JalreRiaSdkADController>().ShowAD(2, OnWatchViedoSucceed,OnWatchViedoFailed);
 	}
 
     /// <summary>

@@ -127,7 +127,7 @@ public class AchievementController : MonoBehaviour
         var str = GetInitDataStr();
         _lisAllAchievementData = null;
         // "hkq" marks a user with no saved stage. Such a user gets fresh data with zero progress.
-        _AchievementStage = GameEasySave.instance.dbuser.achievementStage != "hkq" ? GameEasySave.instance.dbuser.achievementStage : str;
+        _AchievementStage = GameEasySave.instance.dbuser.achievementStage != GameTemp.unsetStr ? GameEasySave.instance.dbuser.achievementStage : str;
     }
     static string GetInitDataStr()
     {//拿到初始化数据的json

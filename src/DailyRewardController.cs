@@ -86,10 +86,10 @@ public class DailyRewardController : MonoBehaviour
 		_lisDailyRewardData = null;
 		// A stored value of "hkq" means no saved state yet; it is replaced by seven days all at
 		// status 0, so the calendar always starts with every day locked.
-		_DailyRewardDataStr = GameEasySave.instance.dbuser.dailyRewardDataStr == "hkq" ? "{\"lisDailyRewardData\":[{\"dayNumber\":1,\"isLingqu\":0},{\"dayNumber\":2,\"isLingqu\":0},{\"dayNumber\":3,\"isLingqu\":0},{\"dayNumber\":4,\"isLingqu\":0},{\"dayNumber\":5,\"isLingqu\":0},{\"dayNumber\":6,\"isLingqu\":0},{\"dayNumber\":7,\"isLingqu\":0}]}" : GameEasySave.instance.dbuser.dailyRewardDataStr;
+		_DailyRewardDataStr = GameEasySave.instance.dbuser.dailyRewardDataStr == GameTemp.unsetStr ? "{\"lisDailyRewardData\":[{\"dayNumber\":1,\"isLingqu\":0},{\"dayNumber\":2,\"isLingqu\":0},{\"dayNumber\":3,\"isLingqu\":0},{\"dayNumber\":4,\"isLingqu\":0},{\"dayNumber\":5,\"isLingqu\":0},{\"dayNumber\":6,\"isLingqu\":0},{\"dayNumber\":7,\"isLingqu\":0}]}" : GameEasySave.instance.dbuser.dailyRewardDataStr;
 		// The same "hkq" marker maps to an empty string, which UpdateDaily treats as never having
 		// logged in.
-		_EveryDayLogin = GameEasySave.instance.dbuser.everyDayLogin == "hkq" ? string.Empty : GameEasySave.instance.dbuser.everyDayLogin;
+		_EveryDayLogin = GameEasySave.instance.dbuser.everyDayLogin == GameTemp.unsetStr ? string.Empty : GameEasySave.instance.dbuser.everyDayLogin;
 	}
 
 	public static string DailyRewardDataStr

@@ -32,8 +32,8 @@ public class GameTemp : MonoBehaviour
     public static GameTemp instance;
 
     // Markers of a fresh DBUser (GameEasySave.DBUser(string openid)).
-    const int unsetInt = -19961203;
-    const string unsetStr = "hkq";
+    public const int unsetInt = -19961203;
+    public const string unsetStr = "hkq";
 
     void Awake()
     {

@@ -147,7 +147,7 @@ public class GiftController : MonoBehaviour
     public static void InitWebServiceData()
     {
         // "hkq" is treated as having no saved gift data; that case falls back to default entries.
-        if(GameEasySave.instance.dbuser.giftData!="hkq")
+        if(GameEasySave.instance.dbuser.giftData!=GameTemp.unsetStr)
         {
             allData = JsonUtility.FromJson<AllGiftData>(GameEasySave.instance.dbuser.giftData);
         }else

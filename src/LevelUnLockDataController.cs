@@ -25,7 +25,7 @@ public class LevelUnLockDataController : MonoBehaviour
     public void InitWebServiceData()
     {
         string str = GameEasySave.instance.dbuser.levelUnLockData;
-        if (str != "hkq")
+        if (str != GameTemp.unsetStr)
         {
             allData = JsonUtility.FromJson<AllLevelUnLockData>(str);
             return;

@@ -54,7 +54,7 @@ public class LifeController : MonoBehaviour
 
     public string GetLifesTimer()
     {
-        if(GameTemp.instance.Life >= 5)
+        if(GameTemp.instance.Life >= CapOfLife)
         {
             return "<b>"+"满"+"</b>";
         }
@@ -68,7 +68,7 @@ public class LifeController : MonoBehaviour
             SpendLife(1);
         }
 
-        if(GameTemp.instance.Life >= 5)
+        if(GameTemp.instance.Life >= CapOfLife)
         {
             return;
         }
@@ -83,7 +83,7 @@ public class LifeController : MonoBehaviour
             // seconds late with a 1200-second period gives 1300/1200+1 = 2 lives, capped at 5.
             AddRestLife(span / timer + 1);
             restTimer = timer - (span % timer);
-            if(GameTemp.instance.Life < 5)
+            if(GameTemp.instance.Life < CapOfLife)
             {
                 GameTools.MyDebug(this, "add life");
                 // The part of a period already past counts toward the next life.

@@ -2,7 +2,7 @@ namespace ObtaLor
 {
     /// <summary>
     /// 操作类型。The value is the key of JalreRiaSdk's controllers and the opCode the Android side
-    /// answers with, so the order matters: ADManager asks for the AD controller by id 3.
+    /// answers with, so the order matters.
     /// </summary>
     public enum OpCode
     {

@@ -160,33 +160,33 @@ namespace Soko
 				playerid = 0;
                 // A first run keeps these fixed defaults, since the default JSON comes from this
                 // constructor.
-                coin = -19961203;
-                life = -19961203;
-                currentLevel = -19961203;
-                levelStage = "hkq";
-				dailyRewardDataStr = "hkq";
-				everyDayLogin = "hkq";
-				achievementStage = "hkq";
-				giftData = "hkq";
-                currentTuoWeiUse = -19961203;
-                currentSkinUse = -19961203;
-				skinStatusStage = "hkq";
-                reviveCoin = -19961203;
-                lightCoin = -19961203;
-                skillBuy = -19961203;
+                coin = GameTemp.unsetInt;
+                life = GameTemp.unsetInt;
+                currentLevel = GameTemp.unsetInt;
+                levelStage = GameTemp.unsetStr;
+				dailyRewardDataStr = GameTemp.unsetStr;
+				everyDayLogin = GameTemp.unsetStr;
+				achievementStage = GameTemp.unsetStr;
+				giftData = GameTemp.unsetStr;
+                currentTuoWeiUse = GameTemp.unsetInt;
+                currentSkinUse = GameTemp.unsetInt;
+				skinStatusStage = GameTemp.unsetStr;
+                reviveCoin = GameTemp.unsetInt;
+                lightCoin = GameTemp.unsetInt;
+                skillBuy = GameTemp.unsetInt;
 
-                caiHongTuoWeiBuy = -19961203;
+                caiHongTuoWeiBuy = GameTemp.unsetInt;
 
-                lastAddLifeTime = -19961203L;
-				lastShareTime = "hkq";
-                shareRewardCount = -19961203;
+                lastAddLifeTime = GameTemp.unsetInt;
+				lastShareTime = GameTemp.unsetStr;
+                shareRewardCount = GameTemp.unsetInt;
 
-				freeCoinFrequencyContent = "hkq";
-				levelUnLockData = "hkq";
+				freeCoinFrequencyContent = GameTemp.unsetStr;
+				levelUnLockData = GameTemp.unsetStr;
 
 				gamecenterid = "1000";
 
-				rewardCoinFrequencyContent = "hkq";
+				rewardCoinFrequencyContent = GameTemp.unsetStr;
 			}
 
 		}
