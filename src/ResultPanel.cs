@@ -455,7 +455,7 @@ public class ResultPanel : BasePanel {
             MobilePlugin.getInstance().ShowToast("未联网", false);
             return;
         }
-        // Judging from the callbacks, WatchViedoLimit chooses the 5x ad while its count allows and
+        // WatchViedoLimit chooses the 5x ad while its count allows and
         // the 2x ad after that; the count string stays pending in tempFrequencyContentStr until
         // the 5x ad succeeds.
         WatchViedoLimit.instance.JudgeShow(GameTemp.instance.rewardCoinFrequencyContent, 5, 0, OnShowViedo5, OnShowViedo2);

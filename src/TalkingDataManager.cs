@@ -7,7 +7,7 @@ using UnityEngine;
 public class TalkingDataManager : MonoBehaviour
 {
     /// <summary>
-    /// 设置玩家等级。Sent as a custom event: the account API is not part of the stand-in.
+    /// 设置玩家等级。Sent as a custom TalkingDataGA event.
     /// </summary>
     public void SetTDGALevel(int level)
     {
